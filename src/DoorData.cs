@@ -28,11 +28,11 @@ public class DoorData
 	}
 
 	/// <summary>
-	/// This returns true only when Type is DoorType.Way.
+	/// This returns true only when Type is DoorType.None.
 	/// </summary>
 	public bool CheckIsWay()
 	{
-		if(Type == DoorType.Way)
+		if(Type == DoorType.None)
 		{
 			return true;
 		}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// One door on the room grid; it registers itself on its node as a character of type Door so node
@@ -81,7 +80,7 @@ public class DoorObject : CharacterBase
 			}
 			// The sprite changes only when the manager accepts the move.
 			if (DungeonGameManager.Instance.MoveCharacterToDoor (CurrentNode, this)) {
-				if (Data.Type == DoorType.Normal) {
+				if (Data.Type == DoorType.None) {
 					DoorImg.sprite = GetDoorSprite (1);
 				}
 			}
@@ -101,7 +100,7 @@ public class DoorObject : CharacterBase
 	}
 	public void InitOpenDoorSprite ()
 	{
-		if (Data.Type == DoorType.Normal) {
+		if (Data.Type == DoorType.None) {
 			DoorImg.sprite = GetDoorSprite (0);
 		} else if (Data.Type == DoorType.Boss) {
 			DoorImg.sprite = GetDoorSprite (10);
@@ -121,7 +120,7 @@ public class DoorObject : CharacterBase
 
 	public void InitNormalDoor ()
 	{
-		if (Data.Type == DoorType.Normal) {
+		if (Data.Type == DoorType.None) {
 			DoorImg.sprite = GetDoorSprite (0);
 		} else if (Data.Type == DoorType.Key) {
 			if (DungeonGameManager.FloorNumber % 3 == 0) {

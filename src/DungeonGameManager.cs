@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using P31RestKit;
 
 public class DungeonGameManager : Singleton<DungeonGameManager>
 {
@@ -823,7 +822,7 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
     public void BuyDiamonCallback(BuyItemStatus isSuccess, DiamonType type)
     {
         Singleton<PopupController>.Instance.CloseDiamonPopup();
-        if (isSuccess == BuyItemStatus.SUCCESS)
+        if (isSuccess == BuyItemStatus.Success)
         {
             UserData.Diamon += GameDataParamater.GetDiamonFromDiamonType(type);
             ResetBuyDiamonPopupOfView();

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using LitJson;
 
 /// <summary>
 /// Builds the elevator list, one row per block of three floors, each row pointing at the first

@@ -348,8 +348,8 @@ public class EnemyController : Singleton<EnemyController>
 	public bool CheckRemainEnemy ()
 	{
 		for (int i = 0; i < EnemyList.Count; i++) {
-			// Only types below Boss1_1 count, so bosses alone do not keep the room open.
-			if (EnemyList [i].Data.Type < EnemyType.Boss1_1 && EnemyList [i].Data.EnemyHP > 0) {
+			// Only types below Boss00 count, so bosses alone do not keep the room open.
+			if (EnemyList [i].Data.Type < EnemyType.Boss00 && EnemyList [i].Data.EnemyHP > 0) {
 				return true;
 			}
 		}

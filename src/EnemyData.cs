@@ -130,11 +130,11 @@ public class EnemyData
 
 
 	/// <summary>
-	/// Fire heals only enemies of type Boss30 or higher in enum order.
+	/// Fire heals only enemies of type Boss15 or higher in enum order.
 	/// </summary>
 	public bool CheckUpHPByTrap(TrapType type)
 	{
-		if(type ==TrapType.Fire && Type>=EnemyType.Boss30)
+		if(type ==TrapType.Fire && Type>=EnemyType.Boss15)
 		{
 			return true;
 		}

@@ -18,13 +18,6 @@ public enum BuyItemStatus
 		Cancle,		//1
 		Failed		//2
 }
-public enum AStarNodeType
-{
-		None,
-		Start,
-		Target,
-		Wall
-}
 public enum AttackMode
 {
 		Enemy,

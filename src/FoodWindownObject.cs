@@ -28,7 +28,7 @@ public class FoodWindownObject : MonoBehaviour {
 		if (recipeData != null) {
 			number = recipeData.KilledNumber;	
 		}
-		if (Food.Type == FoodType.FoodBody) {
+		if (Food.Type == FoodType.Normal) {
 			number = UserData.GetEnemyKilledNumber (Food.EnemyType);
 		}
 		if (number < Food.UnlockNumber) {
@@ -45,7 +45,7 @@ public class FoodWindownObject : MonoBehaviour {
 		// and hides the unlock condition.
 		if (numberEnemy == 0)
 		{
-			if (Food.Type == FoodType.FoodBody) {
+			if (Food.Type == FoodType.Normal) {
 				InitViewFood ();
 				FoodImg.sprite = Singleton<ResourcesManager>.Instance.LookFoodSprite;
 				UnlockConditionObj.gameObject.SetActive (true);
@@ -60,7 +60,7 @@ public class FoodWindownObject : MonoBehaviour {
 				UnlockConditionObj.gameObject.SetActive (true);
 			}
 		}else{
-			if (Food.Type == FoodType.FoodBody) {
+			if (Food.Type == FoodType.Normal) {
 				InitViewFood ();
 			} else {
 				InitFoodNameAndSilhouette();

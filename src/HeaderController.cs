@@ -268,7 +268,7 @@ public class HeaderController : Singleton<HeaderController>
         // The pickup animation is stopped even when the toggle below is skipped because the player
         // is moving.
         BagAnimator.enabled = false;
-        if (Singleton<DungeonGameManager>.Instance.Player.MoveStage != PlayerMoveStage.Idle) return;
+        if (Singleton<DungeonGameManager>.Instance.Player.MoveStage != MovePlayerStage.None) return;
         // BagSprite index 1 is the open bag and index 0 the closed one; the list needs at least
         // two sprites.
         isShowFoodCollection = !isShowFoodCollection;

@@ -218,7 +218,7 @@ public class PickupCollectionObject : MonoBehaviour
     public void BuyDiamonCallback(BuyItemStatus isSuccess, DiamonType type)
     {
         Singleton<PopupController>.Instance.CloseDiamonPopup();
-        if (isSuccess == BuyItemStatus.SUCCESS)
+        if (isSuccess == BuyItemStatus.Success)
         {
             UserData.Diamon += GameDataParamater.GetDiamonFromDiamonType(type);
             ResetBuyDiamonPopupOfView();
@@ -321,7 +321,7 @@ public class PickupCollectionObject : MonoBehaviour
     public void ShowUnlockContent()
     {
         // Unlocking is blocked until the tutorial has finished.
-        if (Singleton<DungeonGameManager>.Instance.Tutorial != TutorialStep.FinishTutorial)
+        if (Singleton<DungeonGameManager>.Instance.Tutorial != TutorialStep.None)
         {
             return;
         }

@@ -277,8 +277,8 @@ public class PlayerData
             var data = new FoodData(EnemyType.Boss19, 0, 0, 1, FoodType.Normal, "魔王スープ", 0, 1);
             return data;
         }
-        // Other bosses above Boss9 drop nothing; BabyEntry is let through despite its index.
-        if ((int)enemyType > (int)EnemyType.Boss9 && enemyType != EnemyType.BabyEntry)
+        // Types above Dragon drop nothing; BabyEntry is let through despite its index.
+        if ((int)enemyType > (int)EnemyType.Dragon && enemyType != EnemyType.BabyEntry)
             return null;
 
         //パラを見て、ドログアイテムを選ぶ

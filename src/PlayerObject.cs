@@ -1,8 +1,5 @@
-using Dungeon;
-using DungeonParameter;
 using System.Collections;
 using System.Collections.Generic;
-using UnityBeginner.Util;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -173,7 +170,7 @@ public class PlayerObject : CharacterBase {
     {
         FairyType fairy = UserData.GetUsingFairy();
         float points = 1;
-        if (fairy != FairyType.Empty)
+        if (fairy != FairyType.None)
         {
             FairyData data = GameDataParamater.Fairy[(int)fairy - 1];
             points = data.RecoveryHP + data.ListLevel[UserData.GetFairyLevel(fairy) - 1].AddHp;
@@ -201,7 +198,7 @@ public class PlayerObject : CharacterBase {
     {
         float points = 0;
         FairyType fairy = UserData.GetUsingFairy();
-        if (fairy != FairyType.Empty)
+        if (fairy != FairyType.None)
         {
             FairyData data = GameDataParamater.Fairy[(int)fairy - 1];
             points = data.RecoveryHP + data.ListLevel[UserData.GetFairyLevel(fairy) - 1].AddHp;

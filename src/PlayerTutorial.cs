@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityBeginner.Util;
 
 public class PlayerTutorial : MonoBehaviour
 {

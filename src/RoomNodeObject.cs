@@ -37,7 +37,7 @@ public class RoomNodeObject : MonoBehaviour
     public void SelectNode()
     {
         //tutorial
-        if (Singleton<DungeonGameManager>.Instance.Tutorial != TutorialType.None)
+        if (Singleton<DungeonGameManager>.Instance.Tutorial != TutorialStep.None)
         {
             return;
         }

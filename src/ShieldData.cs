@@ -54,7 +54,7 @@ public class ShieldData {
 	/// param name="x2Rare">レア倍数</param>
     public FoodData GetDropFood(EnemyType type,int sheildLv,SwordData sword,int x2FoodRatio = 1, int x2Rare = 1, bool isSuccessDrop = false)
     {
-        if ((int)type > (int)EnemyType.Boss9 && type != EnemyType.BabyEntry)
+        if ((int)type > (int)EnemyType.Dragon && type != EnemyType.BabyEntry)
             return null;
 
         // Sword bonus is added before the boost multiplier. A guaranteed drop replaces the value
@@ -72,9 +72,9 @@ public class ShieldData {
         }
         //super tam không bị bonus gì cả.
         var reraRatio = ReraRatio;
-        if (Type != ShieldType.Tam)
+        if (Type != ShieldType.None)
         {
-            // ListLevel is indexed from level 1, so sheildLv must be at least 1. Tam shields skip
+            // ListLevel is indexed from level 1, so sheildLv must be at least 1. The starting shield (None) skips
             // both the level and the enemy bonus.
             reraRatio = reraRatio * ListLevel[sheildLv -1].AddReraRatio;
 

@@ -104,7 +104,7 @@ public class ShieldLevelUpObject : MonoBehaviour
 	public void BuyDiamonCallback ( BuyItemStatus isSuccess, DiamonType type)
 	{
 		Singleton<PopupController>.Instance.CloseDiamonPopup();
-		if( isSuccess == BuyItemStatus.SUCCESS )
+		if( isSuccess == BuyItemStatus.Success )
 		{
 			UserData.Diamon	+= GameDataParamater.GetDiamonFromDiamonType( type );
 			// After a bought pack the whole level-up check runs again with the new diamond total.

@@ -74,9 +74,9 @@ public class SwordData
     /// <returns></returns>
     public float GetDamage(int level, EnemyType type)
     {
-        // Grubby swords ignore the level table and the effect bonus, so ListLevel may be empty for
+        // The starting sword (None) ignores the level table and the effect bonus, so ListLevel may be empty for
         // them.
-        if (Type == SwordType.Grubby)
+        if (Type == SwordType.None)
         {
             return AttackDamage;
         }
@@ -93,7 +93,7 @@ public class SwordData
     }
     public int GetAttackDamageByLevel()
     {
-        // An unsaved sword level reads back as 0 here, except Grubby, which always reports 1.
+        // An unsaved sword level reads back as 0 here, except the starting sword (None), which always reports 1.
         int level = UserData.GetSwordLevel(Type);
         // Clamp so an unsaved or zero level still indexes the first table entry.
         if (level <= 0)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using P31RestKit;
 
 /// <summary>
 /// One entry in the sword list; shows a single sword's attack, unlock cost and equip state, and
@@ -358,7 +357,7 @@ public class SwordUnlockObject : MonoBehaviour {
     public void BuyDiamonCallback(BuyItemStatus isSuccess, DiamonType type)
     {
         Singleton<PopupController>.Instance.CloseDiamonPopup();
-        if (isSuccess == BuyItemStatus.FINISH_BUY)
+        if (isSuccess == BuyItemStatus.Success)
         {
             UserData.Diamon += GameDataParamater.GetDiamonFromDiamonType(type);
             ResetBuyDiamonPopupOfView();

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using P31RestKit;
 
 /// <summary>
 /// Window listing every sword in ListSword order; it reuses spawned entries and tracks which one is

@@ -99,7 +99,7 @@ public class Title : Singleton<Title>
     public void BuyDiamonCallback(BuyItemStatus isSuccess, DiamonType type)
     {
         Singleton<PopupController>.Instance.CloseDiamonPopup();
-        if (isSuccess == BuyItemStatus.Succes)
+        if (isSuccess == BuyItemStatus.Success)
         {
             // The reward is added only on Succes. Any other status just closes the popup.
             UserData.Diamon += GameDataParamater.GetDiamonFromDiamonType(type);
@@ -209,7 +209,7 @@ public class Title : Singleton<Title>
     /// </summary>
     public void InitSwordAndShield()
     {
-        if (UserData.GetUsingShield() == ItemInGameType.None)
+        if (UserData.GetUsingShield() == ShieldType.None)
         {
             Shield.gameObject.SetActive(false);
         }

@@ -333,8 +333,8 @@ public class UserData
     /// <returns></returns>
     public static int GetSwordLevel(SwordType swordType)
     {
-        // Grubby always counts as level 1. Other swords read 0 until a level is set.
-        if (swordType == SwordType.Grubby)
+        // The starting sword (None) always counts as level 1. Other swords read 0 until a level is set.
+        if (swordType == SwordType.None)
         {
             return 1;
         }
@@ -371,8 +371,8 @@ public class UserData
     /// <returns></returns>
     public static int GetShieldLevel(ShieldType shieldType)
     {
-        // Grubby always counts as level 1. Other shields read 0 until set.
-        if (shieldType == ShieldType.Grubby)
+        // The starting shield (None) always counts as level 1. Other shields read 0 until set.
+        if (shieldType == ShieldType.None)
         {
             return 1;
         }
