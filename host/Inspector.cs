@@ -21,6 +21,9 @@ public static class Inspector
     /// <summary>Placeholders with more than the field's type: "Type.Field" to the components.</summary>
     public static readonly Dictionary<string, Type[]> Extra = new Dictionary<string, Type[]>();
 
+    /// <summary>Placeholders that sit in a box of their own, whose parent the code shows and hides.</summary>
+    public static readonly HashSet<string> Boxed = new HashSet<string>();
+
     private static readonly Assembly game = typeof(Title).Assembly;
 
     /// <summary>Fills the fields of every script on the object and its children that a scene would
@@ -139,7 +142,13 @@ public static class Inspector
     private static GameObject Child(MonoBehaviour owner, string key, Type[] components)
     {
         var go = new GameObject(key);
-        go.transform.SetParent(owner.transform, false);
+        Transform parent = owner.transform;
+        if (Boxed.Contains(Regex.Replace(key, @"\[\d+\]", "")))
+        {
+            parent = new GameObject(key + ".Box").transform;
+            parent.SetParent(owner.transform, false);
+        }
+        go.transform.SetParent(parent, false);
         foreach (Type t in components) go.AddComponent(t);
         return go;
     }

@@ -214,6 +214,10 @@ public static class SceneTable
         foreach (string key in new[] { "OpenWindow.TopMessage", "OpenWindow.CenterMessage", "EndingWindow.TopMessage", "EndingWindow.CenterMessage" })
             Inspector.Extra[key] = new Type[0];
         Inspector.Extra["PresentWindow.ListNumber"] = new Type[0];
+        foreach (string key in new[] { "OpenWindow.TopMessage", "OpenWindow.CenterMessage", "EndingWindow.TopMessage", "EndingWindow.CenterMessage",
+            "ChangeFloorPopup.StartFloor", "ChangeFloorPopup.EndFloor", "ChangeFloorByElevatorPopup.NormalStartFloor",
+            "ChangeFloorByElevatorPopup.NormalEndFloor", "MessagePopup.ButtonText" })
+            Inspector.Boxed.Add(key);
         var lengths = new Dictionary<string, int>
         {
             { "DungeonGameManager.DoorSprite", 7 }, { "DungeonGameManager.DoorSprite.DoorSprite", 12 }, { "DungeonGameManager.RoomNodeLightSprite", 7 },
