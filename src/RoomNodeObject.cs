@@ -42,9 +42,9 @@ public class RoomNodeObject : MonoBehaviour
             return;
         }
 
-        // Tapping a cell that holds a needle trap, or an EmptyNode-type cell, only plays the fail
-        // sound and never moves the character.
-        if (RoomNodeData.CheckExitNeedleTrap() || RoomNodeData.Type == NodeType.EmptyNode)
+        // Tapping a cell that holds a needle trap, or a border cell (NodeType.None), only plays the
+        // fail sound and never moves the character.
+        if (RoomNodeData.CheckExitNeedleTrap() || RoomNodeData.Type == NodeType.None)
         {
             Singleton<SoundManager>.Instance.PlaySE(SoundName.TAP_FALSE);
         }
