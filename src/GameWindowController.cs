@@ -38,8 +38,8 @@ public class GameWindowController : Singleton<GameWindowController> {
 	public void StartOpenWindow(GameWindowType type, CurrentScene scene = CurrentScene.GamePlay)
     {
         Scene = scene;
-		CurrentWindow = type;
 		CloseCurrentWindonw ();
+		CurrentWindow = type;
 		OpenUIWhenStart ();
 		RunStartAnimation ();
 	}
@@ -67,7 +67,7 @@ public class GameWindowController : Singleton<GameWindowController> {
 	}
 	public void ChangeWindow()
 	{
-
+		StartOpenWindow ((GameWindowType)((int)CurrentWindow ^ 1), Scene);
 	}
 
 	public void OpenCurrentWindow()
