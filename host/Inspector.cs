@@ -77,7 +77,9 @@ public static class Inspector
         }
         if (type.IsClass && type.Assembly == game && type.GetCustomAttribute<SerializableAttribute>() != null && depth < 2)
         {
-            object data = current ?? Activator.CreateInstance(type, true);
+            // Unity's serializer makes a class with no parameterless constructor without running one.
+            object data = current ?? (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type));
             foreach (FieldInfo f in data.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 if (!f.IsInitOnly && (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsArray || f.FieldType.IsGenericType))
                     f.SetValue(data, Value(owner, f.FieldType, f.GetValue(data), key + "." + f.Name, scene, depth + 1));

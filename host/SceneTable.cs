@@ -39,6 +39,10 @@ public static class SceneTable
     {
         foreach (Component c in placed.ToList())
             if (c is MonoBehaviour mb && c != null) Inspector.FillScript(mb, Lookup);
+        // The book's rows sit on their pages, which it shows and hides.
+        var book = (FoodWindow)Lookup(typeof(FoodWindow));
+        book.Food01Parent.SetParent(book.Food1Obj.transform, false);
+        book.Food02Parent.SetParent(book.Food2Obj.transform, false);
     }
 
     /// <summary>The managers and popups that both the title and the dungeon hold. The ad manager
@@ -214,6 +218,8 @@ public static class SceneTable
         foreach (string key in new[] { "OpenWindow.TopMessage", "OpenWindow.CenterMessage", "EndingWindow.TopMessage", "EndingWindow.CenterMessage" })
             Inspector.Extra[key] = new Type[0];
         Inspector.Extra["PresentWindow.ListNumber"] = new Type[0];
+        foreach (string key in new[] { "SwordUnlockObject.EquipmentBtn", "ShieldUnlockObject.EquipmentBtn", "FairyUnlock.EquipmentBtn" })
+            Inspector.Extra[key] = new[] { typeof(Image) };
         foreach (string key in new[] { "OpenWindow.TopMessage", "OpenWindow.CenterMessage", "EndingWindow.TopMessage", "EndingWindow.CenterMessage",
             "ChangeFloorPopup.StartFloor", "ChangeFloorPopup.EndFloor", "ChangeFloorByElevatorPopup.NormalStartFloor",
             "ChangeFloorByElevatorPopup.NormalEndFloor", "MessagePopup.ButtonText" })
