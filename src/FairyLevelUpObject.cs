@@ -66,7 +66,7 @@ public class FairyLevelUpObject : MonoBehaviour {
 
 		InitFairyView();
 
-		Singleton<HeaderController>.Instance.ViewRuby();
+		Singleton<GameWindowController>.Instance.ReduceRuby(0);
 		Singleton<GameWindowController>.Instance.ViewRuby();
 	}
 

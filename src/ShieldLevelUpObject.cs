@@ -22,7 +22,6 @@ public class ShieldLevelUpObject : MonoBehaviour
 	{
 		this.Type				= type;	
 		this.ShowAllObject(true);
-		var player 				= Singleton<DungeonGameManager>.Instance.Player.Data;
 		this.Data				= GameDataParamater.GetShieldDataByType(Type);
 		this.shieldLevel		= UserData.GetShieldLevel( Type );
 		this.InitShieldView();
@@ -46,7 +45,6 @@ public class ShieldLevelUpObject : MonoBehaviour
 	
 	public void GetPlayerDefendByShieldType()
 	{
-		PlayerData	player 		= Singleton<DungeonGameManager>.Instance.Player.Data;
 		
 		this.AddDefendText.text	= Mathf.RoundToInt(Data.DefenseDamage).ToString();
 		// The cost shown is the entry at the current level, the price of the next level.
@@ -92,7 +90,7 @@ public class ShieldLevelUpObject : MonoBehaviour
 		++this.shieldLevel ;
 		UserData.SetShieldLevel( Type, this.shieldLevel );
 		this.InitShieldView();
-		Singleton<HeaderController>.Instance.ViewRuby();
+		Singleton<GameWindowController>.Instance.ReduceRuby(0);
 		Singleton<GameWindowController>.Instance.ViewRuby();
 	}
 	

@@ -28,7 +28,6 @@ public class SwordLevelUpObject : MonoBehaviour
     {
         Type                            = type;
         ShowAllObject(true);
-        PlayerData playerData           = DungeonGameManager.Instance.Player.Data;
         Data                            = GameDataParamater.GetSwordDataByType(Type);
         swordLevel = UserData.GetSwordLevel(Type);
         InitSwordView();
@@ -51,7 +50,6 @@ public class SwordLevelUpObject : MonoBehaviour
 
     public void GetPlayerDamageBySwordType()
     {
-        PlayerData playerData       = DungeonGameManager.Instance.Player.Data;
         // Shows the attack gained by the next level. For example, with AttackDamage 10 and
         // AddAttack going from 1.2 to 1.5, the card shows 3.
         var attackPlayer            = Data.AttackDamage * (Data.ListLevel[swordLevel].AddAttack - Data.ListLevel[swordLevel - 1].AddAttack);
@@ -111,7 +109,7 @@ public class SwordLevelUpObject : MonoBehaviour
         swordLevel++;
         UserData.SetSwordLevel(Type, swordLevel);
         InitSwordView();
-        HeaderController.Instance.ViewRuby();
+        GameWindowController.Instance.ReduceRuby(0);
         GameWindowController.Instance.ViewRuby();
     }
 
