@@ -34,7 +34,8 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static int suspended;
-        private static (string name, AsyncOperation op)? pendingLoad;
+        /// <summary>Loads asked for this frame; as in Unity, each one asked for is carried out.</summary>
+        private static readonly Queue<(string name, AsyncOperation op)> pendingLoads = new Queue<(string, AsyncOperation)>();
 
         /// <summary>Scene builders by name, registered by the host.</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
@@ -57,7 +58,7 @@ namespace UnityEngine
             foreach (GameObject go in Objects) { go.destroyed = true; foreach (Component c in go.Components) c.destroyed = true; }
             Objects.Clear(); behaviours.Clear(); Colliders.Clear(); touching.Clear(); coroutines.Clear();
             invokes.Clear(); clipCalls.Clear(); toDestroy.Clear(); pendingAwake.Clear(); Errors.Clear();
-            suspended = 0; pendingLoad = null; Time = 0; FrameCount = 0; SceneName = "";
+            suspended = 0; pendingLoads.Clear(); Time = 0; FrameCount = 0; SceneName = "";
             FrameUpdate = null;
         }
 
@@ -93,7 +94,7 @@ namespace UnityEngine
         internal static AsyncOperation RequestLoad(string name)
         {
             var op = new AsyncOperation();
-            pendingLoad = (name, op);
+            pendingLoads.Enqueue((name, op));
             return op;
         }
 
@@ -338,10 +339,9 @@ namespace UnityEngine
                 if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, "OnGUI", null);
             foreach (Object obj in toDestroy.ToList()) DestroyNow(obj);
             toDestroy.Clear();
-            if (pendingLoad != null)
+            while (pendingLoads.Count > 0)
             {
-                var (name, op) = pendingLoad.Value;
-                pendingLoad = null;
+                var (name, op) = pendingLoads.Dequeue();
                 LoadScene(name);
                 op.isDone = true;
             }
