@@ -6,11 +6,15 @@ using UnityEngine;
 /// </summary>
 public class SocialGameConnect : Singleton<SocialGameConnect>
 {
-	public bool IsAuthenticated;
+	/// <summary>
+	/// The platform's sign-in, which outlives the scene: the dungeon's own instance reports scores
+	/// once the title has signed in.
+	/// </summary>
+	public bool IsAuthenticated { get { return Social.localUser.authenticated; } }
 
 	public void AuthenticateSocial()
 	{
-		Social.localUser.Authenticate(success => IsAuthenticated = success);
+		Social.localUser.Authenticate(success => Debug.Log("Social sign-in: " + success));
 	}
 
 	/// <summary>
