@@ -231,8 +231,11 @@ public class Title : Singleton<Title>
     }
     public void Tutorial()
     {
-        // Wipes all saved preferences before loading, so gameplay starts from a fresh state.
+        // Wipes all saved preferences before loading, so gameplay starts from a fresh state; the
+        // rubies and the floor are also held in memory, so they are reset too.
         PlayerPrefs.DeleteAll();
+        UserData.Ruby = 0;
+        UserData.CurrentFloor = 1;
         GoToGamePlay();
     }
     public void OpenFairyUnlock()
