@@ -815,6 +815,7 @@ public class FloorData
         if((FloorID-1) % 3 == 0 && FloorID > 3)
         {
             var room = Rooms[0];
+            room.AddTreasureBox(new TreasureData(TreasureBoxType.PostTwitter));
             if(UserData.IsReview == 0)
             {
                 var data = new TreasureData(TreasureBoxType.Review);

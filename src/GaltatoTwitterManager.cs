@@ -28,7 +28,8 @@ public class GaltatoTwitterManager : Singleton<GaltatoTwitterManager>
 		if (!IsLogged) {
 			Debug.LogError ("LoginTwitter:");
 			TwitterCombo.showLoginDialog ();
-		} else {
+		}
+		if (TwitterCombo.isLoggedIn ()) {
 			Debug.LogError ("PostTwitter:");
 			ResourcesManager.PostTwitter();
 		}
