@@ -626,8 +626,8 @@ public class PlayerObject : CharacterBase {
 
     public void OnTriggerEnter2D(Collider2D collider)
     {
-        // Food is handled in every Stage. Trap damage applies only while Stage is not Stop. Arrows
-        // are removed in both cases so they do not linger.
+        // Food is handled in every Stage. Trap damage applies unless the hero is only passing over
+        // (Moving). Arrows are removed in both cases so they do not linger.
         if(collider.tag == "Food")
         {
             AddFood(collider.gameObject.GetComponent<FoodObject>());
@@ -637,7 +637,7 @@ public class PlayerObject : CharacterBase {
         }
         else
         {
-            if(Stage != PlayerStage.Stop)
+            if(Stage != PlayerStage.Moving)
             {
                 switch (collider.tag)
                 {
