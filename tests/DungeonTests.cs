@@ -68,7 +68,7 @@ public class DungeonTests
         Host.Drag(24);
         Host.Wait(1);
         Assert.Equal(38, Hero.CurrentNode);
-        // Slimes at 19 and 39 are swapped back onto 18 and 32, below the one at 25.
+        // Slimes at 19 and 39 are swapped back onto 18 and 32, either side of the one at 25.
         Host.Drag(31, 24, 17, 18, 19, 26, 33, 32, 39);
         Host.Wait(3);
         Assert.Equal(39, Hero.CurrentNode);
