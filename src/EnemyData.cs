@@ -200,8 +200,8 @@ public class EnemyData
 
 	public bool CheckIsBoss()
 	{
-		// Boss checks depend on enum order: every value from Boss15 onward counts as a boss.
-		if(Type>=EnemyType.Boss15)
+		// Boss checks depend on enum order: every value from Boss00 onward counts as a boss.
+		if(Type>=EnemyType.Boss00)
 		{
 			return true;
 		}
