@@ -6,11 +6,12 @@ using UnityEngine;
 /// </summary>
 public class SocialGameConnect : Singleton<SocialGameConnect>
 {
-	public bool IsAuthenticated;
+	/// <summary>The service's sign-in, which outlives this scene's object.</summary>
+	public bool IsAuthenticated { get { return Social.localUser.authenticated; } }
 
 	public void AuthenticateSocial()
 	{
-		Social.localUser.Authenticate(success => IsAuthenticated = success);
+		Social.localUser.Authenticate(success => Debug.Log("Authenticate: " + success));
 	}
 
 	/// <summary>
