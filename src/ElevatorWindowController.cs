@@ -101,6 +101,7 @@ public class ElevatorWindowController : Singleton<ElevatorWindowController> {
 	}
 
 	public void ClosePopupWithoutSound() {
+		gameObject.SetActive(false);
 	}
 
 	public void InitRuby() {
