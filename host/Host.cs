@@ -79,6 +79,9 @@ public static class Host
         else script = live.FirstOrDefault();
         if (script == null) { Console.WriteLine("tap: no active " + target); return false; }
         if (Blocked(script)) { Console.WriteLine("tap: refused, the input blocker is up"); return false; }
+        if (SceneTable.ButtonOn.TryGetValue(typeName + "." + method, out string[] parts)
+            && parts.Any(p => !(script.GetType().GetField(p)?.GetValue(script) is GameObject g && g.activeInHierarchy)))
+        { Console.WriteLine("tap: refused, that button is hidden"); return false; }
         MethodInfo handler = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == method && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length);
         if (handler == null) { Console.WriteLine("tap: " + typeName + " has no public " + method + " taking " + args.Length + " argument(s)"); return false; }

@@ -12,6 +12,13 @@ public static class SceneTable
     /// <summary>The scripts the current scene placed: the "one instance" that references point at.</summary>
     private static readonly List<Component> placed = new List<Component>();
 
+    /// <summary>Handlers whose button lies in the window's own objects (field names): a tap reaches
+    /// it only while they show. The tutorial's tap catcher sits in its message box.</summary>
+    public static readonly Dictionary<string, string[]> ButtonOn = new Dictionary<string, string[]>
+    {
+        { "TutorialWindow.TapToNextStep", new[] { "MessageGroup", "ClickDetectObj" } },
+    };
+
     public static Component Lookup(Type type)
     {
         return placed.FirstOrDefault(c => c != null && type.IsInstanceOfType(c));
