@@ -80,7 +80,7 @@ public static class Host
         if (script == null) { Console.WriteLine("tap: no active " + target); return false; }
         if (Blocked(script)) { Console.WriteLine("tap: refused, the input blocker is up"); return false; }
         if (SceneTable.ButtonOn.TryGetValue(typeName + "." + method, out string[] parts)
-            && parts.Any(p => !(script.GetType().GetField(p)?.GetValue(script) is GameObject g && g.activeInHierarchy)))
+            && parts.Any(p => !(script.GetType().GetField(p)?.GetValue(script) switch { GameObject g => g.activeInHierarchy, Component c => c.gameObject.activeInHierarchy, _ => false })))
         { Console.WriteLine("tap: refused, that button is hidden"); return false; }
         MethodInfo handler = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == method && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length);

@@ -13,10 +13,12 @@ public static class SceneTable
     private static readonly List<Component> placed = new List<Component>();
 
     /// <summary>Handlers whose button lies in the window's own objects (field names): a tap reaches
-    /// it only while they show. The tutorial's tap catcher sits in its message box.</summary>
+    /// it only while they show. The tutorial's tap catcher sits in its message box; a stop's button in
+    /// its GoToFloorObj.</summary>
     public static readonly Dictionary<string, string[]> ButtonOn = new Dictionary<string, string[]>
     {
         { "TutorialWindow.TapToNextStep", new[] { "MessageGroup", "ClickDetectObj" } },
+        { "ElevatorObject.GoToFloor", new[] { "GoToFloorObj" } },
     };
 
     public static Component Lookup(Type type)
