@@ -11,13 +11,6 @@ public class DungeonTests
     private static PlayerData Hero => Manager.Player.Data;
     private static PopupController Popups => Game.One<PopupController>();
 
-    /// <summary>A save on floor 1 with no rubies or experience, also in UserData's in-memory copies,
-    /// which outlive Game.Start's fresh PlayerPrefs within the test process.</summary>
-    private static System.Action Save(System.Action more = null)
-    {
-        return () => { UserData.CurrentFloor = 1; UserData.Ruby = 0; UserData.Experience = 0; more?.Invoke(); };
-    }
-
     private static bool EnemyAt(int node)
     {
         return Manager.Room.GetNodeByNodeID(node).RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy) != null;
@@ -38,7 +31,7 @@ public class DungeonTests
     [Fact]
     public void EnteringAFloorBuildsItWalksInAndShowsItsMessageOnce()
     {
-        Game.Enter(seed: 1, save: Save(() => { UserData.CurrentFloor = 2; }));
+        Game.Enter(seed: 1, save: () => { UserData.CurrentFloor = 2; });
         Assert.Equal(16, Manager.FloorData.Rooms.Count);
         Assert.Equal(38, Hero.CurrentNode);
         Assert.Equal(Manager.Room.GetNodeByNodeID(38).RoomNodeData.GetNodePos(), Manager.Player.transform.localPosition);
@@ -57,7 +50,7 @@ public class DungeonTests
     [Fact]
     public void TappingATileWalksThereAndABorderTapIsRefused()
     {
-        Game.Enter(seed: 1, save: Save());
+        Game.Enter(seed: 1);
         Assert.True(Host.Tap("RoomNodeObject@00_node", "SelectNode"));
         Host.Wait(1);
         Assert.Equal(38, Hero.CurrentNode);
@@ -71,7 +64,7 @@ public class DungeonTests
     [Fact]
     public void DraggingSwapsPlacesAndALineOfThreeSameEnemiesDies()
     {
-        Game.Enter(seed: 6, save: Save());
+        Game.Enter(seed: 6);
         Host.Drag(24);
         Host.Wait(1);
         Assert.Equal(38, Hero.CurrentNode);
@@ -89,7 +82,7 @@ public class DungeonTests
     [Fact]
     public void OnceTheRoomsLineMovesAreUsedUpADragTakesOneStep()
     {
-        Game.Enter(seed: 1, save: Save());
+        Game.Enter(seed: 1);
         Manager.Room.Data.ReduceLineMoveNumber(5);
         Host.Drag(31, 24, 17);
         Host.Wait(1);
@@ -100,7 +93,7 @@ public class DungeonTests
     [Fact]
     public void FightingTheRoomEmptyGivesExperienceDropsAndClearsIt()
     {
-        Game.Enter(seed: 2, save: Save());
+        Game.Enter(seed: 2);
         for (int i = 0; i < 12 && Host.Live("EnemyObject").Count > 0; i++)
             TapEnemyAt(((EnemyObject)Host.Live("EnemyObject")[0]).CurrentNode.RoomNodeData.NodeID);
         Assert.Empty(Host.Live("EnemyObject"));
@@ -116,7 +109,7 @@ public class DungeonTests
     [Fact]
     public void TheFloor3BossHasItsBossRoomBannerAndMusic()
     {
-        Game.Enter(seed: 1, save: Save(() => { UserData.CurrentFloor = 3; }));
+        Game.Enter(seed: 1, save: () => { UserData.CurrentFloor = 3; });
         Assert.True(Manager.FloorData.Rooms[15].CheckIsBossRoom());
         Hero.CurrentNode = 3;
         DungeonGameManager.CurrentRoom = 15;
@@ -134,7 +127,7 @@ public class DungeonTests
     [InlineData(100, false)]
     public void FoodIsEatenWhenHungryElseBagged(int stomach, bool eaten)
     {
-        Game.Enter(seed: 6, save: Save(() => { UserData.SaveHp = 50; UserData.SaveStomachHp = stomach; }));
+        Game.Enter(seed: 6, save: () => { UserData.SaveHp = 50; UserData.SaveStomachHp = stomach; });
         while (EnemyAt(39)) TapEnemyAt(39);
         Assert.Equal(1, LiveFood());
         float hp = Hero.CurrentHp, full = Hero.StomachHP;
@@ -149,7 +142,7 @@ public class DungeonTests
     [Fact]
     public void RestingCostsFifteenStomachForFiveHPAndNeedsMoreThanFifteen()
     {
-        Game.Enter(seed: 1, save: Save(() => { UserData.SaveHp = 50; UserData.SaveStomachHp = 30; }));
+        Game.Enter(seed: 1, save: () => { UserData.SaveHp = 50; UserData.SaveStomachHp = 30; });
         Assert.True(Host.Tap("PlayerObject", "TapToPlayer"));
         Assert.Equal(15, Hero.StomachHP);
         Assert.Equal(55, Hero.CurrentHp);
@@ -162,7 +155,7 @@ public class DungeonTests
     [Fact]
     public void ANeedleHurtsTheHeroStandingOnItButNotPassingOver()
     {
-        Game.Enter(seed: 23, save: Save());
+        Game.Enter(seed: 23);
         Host.Drag(39, 40, 33);
         Host.Wait(2);
         Assert.Equal(33, Hero.CurrentNode);
@@ -177,7 +170,7 @@ public class DungeonTests
     [Fact]
     public void DyingAndDecliningRebirthHalvesRubiesLeavesAGraveAndGoesBackToTitle()
     {
-        Game.Enter(seed: 1, save: Save(() => { UserData.SaveHp = 1; UserData.SaveStomachHp = 0; UserData.Ruby = 100; UserData.CurrentFloor = 2; }));
+        Game.Enter(seed: 1, save: () => { UserData.SaveHp = 1; UserData.SaveStomachHp = 0; UserData.Ruby = 100; UserData.CurrentFloor = 2; });
         Assert.True(Host.Tap("RoomNodeObject@31_node", "SelectNode"));
         Host.Wait(4);
         Assert.True(Popups.TwoButtonPopup.gameObject.activeSelf);
@@ -200,7 +193,7 @@ public class DungeonTests
     [Fact]
     public void RebirthForADiamondRevivesTheHero()
     {
-        Game.Enter(seed: 1, save: Save(() => { UserData.SaveHp = 1; UserData.SaveStomachHp = 0; UserData.Diamon = 1; }));
+        Game.Enter(seed: 1, save: () => { UserData.SaveHp = 1; UserData.SaveStomachHp = 0; UserData.Diamon = 1; });
         Host.Tap("RoomNodeObject@31_node", "SelectNode");
         Host.Wait(4);
         Assert.True(Host.Tap("TwoButtonMessagePopup", "TapToYesBtn"));

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,18 +12,8 @@ public class FloorTests
     private static DungeonGameManager Gm { get { return Game.One<DungeonGameManager>(); } }
 
     /// <summary>As a new process: UserData's cached figures forgotten, the sign-in service fresh.</summary>
-    private static void Fresh()
-    {
-        foreach (FieldInfo f in typeof(UserData).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            if (!f.IsLiteral && f.FieldType == typeof(int)) f.SetValue(null, 0);
-        UserData.KilledEnemy = new int[35];
-        UserData.ReceipeData = new System.Collections.Generic.List<RecipeData>();
-        Social.Reset();
-    }
-
     private static void Enter(Action save, bool tutorialDone = true)
     {
-        Fresh();
         Game.Enter(tutorialDone, save);
         Until(() => Gm.Player.MoveStage == MovePlayerStage.None);
     }
@@ -358,7 +347,7 @@ public class FloorTests
         float stomach = Gm.Player.Data.StomachHP;
         Assert.True(stomach < 100);
 
-        Fresh();
+        Game.ClearMemory();
         Host.Start(Application.persistentDataPath);
         Host.Tap("Title", "GoToGamePlay");
         Host.Wait(3);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,11 +19,26 @@ public static class Game
         string folder = Path.Combine(Path.GetTempPath(), "dungeon-tests", Guid.NewGuid().ToString("N"));
         Application.persistentDataPath = folder;
         PlayerPrefs.DeleteAll();
+        ClearMemory();
         UserData.FirstOpenApp = 1;
         UserData.Tutorial = tutorialDone ? 1 : 0;
         save?.Invoke();
         UnityEngine.Random.InitState(seed);
         Host.Start(folder);
+    }
+
+    /// <summary>Forgets what a run of the program holds in memory only (UserData's copies of the
+    /// save, the sign-in and its scores), as a new start of the program would.</summary>
+    public static void ClearMemory()
+    {
+        foreach (FieldInfo f in typeof(UserData).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            if (!f.IsLiteral && f.FieldType == typeof(int)) f.SetValue(null, 0);
+        UserData.KilledEnemy = new int[35];
+        UserData.ReceipeData = new System.Collections.Generic.List<RecipeData>();
+        Social.Reset();
+        IAP.AnswerPaidForTests = false;
+        TwitterCombo.FailPostsForTests = false;
+        TwitterCombo.UserName = null;
     }
 
     /// <summary>Starts and enters the dungeon from the title.</summary>
