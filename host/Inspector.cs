@@ -39,7 +39,7 @@ public static class Inspector
     {
         for (Type t = type; t != null && t.Assembly == game; t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if ((f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && !f.IsInitOnly && !f.IsNotSerialized)
+                if ((f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && !f.IsInitOnly && !f.Attributes.HasFlag(FieldAttributes.NotSerialized))
                     yield return f;
     }
 
