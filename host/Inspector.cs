@@ -60,20 +60,18 @@ public static class Inspector
         if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
             return Collection(owner, type, (IList)current, key, scene, depth);
         if (current is UnityEngine.Object o && o != null) return current;
-        if (type == typeof(GameObject)) return Child(owner, key, Extra.TryGetValue(key, out Type[] more) ? more : new Type[0]);
+        if (type == typeof(GameObject)) return Child(owner, key, Extra.TryGetValue(key, out Type[] more) ? more : new Type[0], scene);
         if (type == typeof(Sprite) || type == typeof(AudioClip))
             return Activator.CreateInstance(type) is UnityEngine.Object asset ? Named(asset, key) : null;
         if (typeof(Component).IsAssignableFrom(type))
         {
             if (type.Assembly == game && !Extra.ContainsKey(key))
                 return owner.GetComponent(type) ?? scene(type);
-            if (type == typeof(Transform) || type == typeof(RectTransform)) return Child(owner, key, new Type[0]).transform;
+            if (type == typeof(Transform) || type == typeof(RectTransform)) return Child(owner, key, new Type[0], scene).transform;
             if (OnOwner.Contains(key)) return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
             var types = new List<Type> { type };
             if (Extra.TryGetValue(key, out Type[] extra)) types.AddRange(extra);
-            GameObject child = Child(owner, key, types.ToArray());
-            foreach (MonoBehaviour mb in child.GetComponents<MonoBehaviour>().Where(m => m.GetType().Assembly == game)) FillScript(mb, scene);
-            return child.GetComponent(type);
+            return Child(owner, key, types.ToArray(), scene).GetComponent(type);
         }
         if (type.IsClass && type.Assembly == game && type.GetCustomAttribute<SerializableAttribute>() != null && depth < 2)
         {
@@ -92,7 +90,7 @@ public static class Inspector
     {
         Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
         Names.TryGetValue(key, out string[] names);
-        int length = names?.Length ?? (Lengths.TryGetValue(Regex.Replace(key, @"\[\d+\]", ""), out int n) ? n : 0);
+        int length = names?.Length ?? (Lengths.TryGetValue(Unindexed(key), out int n) ? n : 0);
         if (current == null || (current.Count == 0 && length > 0))
         {
             if (type.IsArray) current = Array.CreateInstance(element, length);
@@ -119,16 +117,13 @@ public static class Inspector
 
     private static object Item(MonoBehaviour owner, Type element, object item, string itemKey, string key, Func<Type, Component> scene, int depth)
     {
-        if (element == typeof(Sprite) || element == typeof(AudioClip))
-            return item is UnityEngine.Object o && o != null ? item : Named((UnityEngine.Object)Activator.CreateInstance(element), itemKey);
         if (typeof(Component).IsAssignableFrom(element) || element == typeof(GameObject))
         {
             if (item is UnityEngine.Object o && o != null) return item;
             var types = new List<Type>();
             if (element != typeof(GameObject)) types.Add(element);
             if (Extra.TryGetValue(key, out Type[] extra)) types.AddRange(extra);
-            GameObject child = Child(owner, itemKey, types.Distinct().ToArray());
-            foreach (MonoBehaviour mb in child.GetComponents<MonoBehaviour>().Where(m => m.GetType().Assembly == game)) FillScript(mb, scene);
+            GameObject child = Child(owner, itemKey, types.Distinct().ToArray(), scene);
             return element == typeof(GameObject) ? (object)child : child.GetComponent(element);
         }
         return Value(owner, element, item, itemKey, scene, depth + 1);
@@ -140,18 +135,23 @@ public static class Inspector
         return asset;
     }
 
-    /// <summary>A blank placeholder object under the owner, named "Owner.Field".</summary>
-    private static GameObject Child(MonoBehaviour owner, string key, Type[] components)
+    /// <summary>"Type.Field[i]" read as "Type.Field", the key of the tables.</summary>
+    private static string Unindexed(string key) { return Regex.Replace(key, @"\[\d+\]", ""); }
+
+    /// <summary>A blank placeholder object under the owner, named "Owner.Field"; the game's scripts on
+    /// it are filled in turn.</summary>
+    private static GameObject Child(MonoBehaviour owner, string key, Type[] components, Func<Type, Component> scene)
     {
         var go = new GameObject(key);
         Transform parent = owner.transform;
-        if (Boxed.Contains(Regex.Replace(key, @"\[\d+\]", "")))
+        if (Boxed.Contains(Unindexed(key)))
         {
             parent = new GameObject(key + ".Box").transform;
             parent.SetParent(owner.transform, false);
         }
         go.transform.SetParent(parent, false);
         foreach (Type t in components) go.AddComponent(t);
+        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>().Where(m => m.GetType().Assembly == game)) FillScript(mb, scene);
         return go;
     }
 }

@@ -50,7 +50,7 @@ namespace UnityEngine
                     Collider2D a = live[i], b = live[j];
                     if (a.gameObject == b.gameObject) continue;
                     if (!a.Live || !b.Live || !(a.isTrigger || b.isTrigger)) { Engine.Forget(a, b); continue; }
-                    if (a.Live && b.Live) Engine.Touching(a, b, a.Overlaps(b));
+                    Engine.Touching(a, b, a.Overlaps(b));
                 }
         }
     }
