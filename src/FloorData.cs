@@ -815,7 +815,7 @@ public class FloorData
         if((FloorID-1) % 3 == 0 && FloorID > 3)
         {
             var room = Rooms[0];
-            room.AddTreasureBox(new TreasureData(TreasureBoxType.PostTwitter));
+            room.AddTreasureBox(new TreasureData(TreasureBoxType.PostTwitter) { NumberRuby = UnityEngine.Random.Range(TreasureRubyMin, TreasureRubyMax + 1) });
             if(UserData.IsReview == 0)
             {
                 var data = new TreasureData(TreasureBoxType.Review);

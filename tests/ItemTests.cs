@@ -330,6 +330,8 @@ public class ItemTests
             Host.Wait(3);
             Assert.Equal((MessageData.GetPostTwitterMessage(4), (string)null, true), TwitterCombo.Posts.Last());
             Assert.True(box.Data.IsOpen);
+            Assert.True(box.Data.NumberRuby > 0);
+            Assert.Equal(box.Data.NumberRuby, UserData.Ruby);
             Assert.True(Hero.CheckIsCanMove());
         }
         finally { TwitterCombo.FailPostsForTests = false; }
