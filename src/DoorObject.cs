@@ -47,15 +47,16 @@ public class DoorObject : CharacterBase
 	}
 	public void TapToDoor ()
 	{
-		// During the tutorial only step TwentyEight lets taps through; every other step ignores
-		// them.
+		// During the tutorial only step TwentyEight lets taps through, and only on the top door;
+		// every other step and every other door ignores them.
 		if (DungeonGameManager.Instance.Tutorial != TutorialStep.None && DungeonGameManager.Instance.Tutorial != TutorialStep.TwentyEight) {
 			return;
 		}
 		if (DungeonGameManager.Instance.Tutorial == TutorialStep.TwentyEight) {
-			if (Data.Pos == DoorPos.Top) {
-				PopupController.Instance.Tutorial.FinishStepTwentyEight ();
+			if (Data.Pos != DoorPos.Top) {
+				return;
 			}
+			PopupController.Instance.Tutorial.FinishStepTwentyEight ();
 		}
 		// Taps on a previous-floor door do nothing.
 		if (Data.Type == DoorType.PreviousFloor) {

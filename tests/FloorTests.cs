@@ -288,6 +288,11 @@ public class FloorTests
         At(TutorialStep.TwentySeven);
         Host.Tap("PlayerObject", "TapToPlayer");
         At(TutorialStep.TwentyEight);
+        Tap(Door(d => d.Pos != DoorPos.Top), "TapToDoor");
+        Host.Wait(2);
+        Assert.Equal(TutorialStep.TwentyEight, Gm.Tutorial);
+        Assert.Equal(0, DungeonGameManager.CurrentRoom);
+        Game.NoErrors();
         Tap(Door(d => d.Pos == DoorPos.Top), "TapToDoor");
         Next(TutorialStep.TwentyNine);
         Assert.Equal(4, DungeonGameManager.CurrentRoom);
