@@ -14,11 +14,24 @@ public static class SceneTable
 
     /// <summary>Handlers whose button lies in the window's own objects (field names): a tap reaches
     /// it only while they show. The tutorial's tap catcher sits in its message box; a stop's button in
-    /// its GoToFloorObj.</summary>
+    /// its GoToFloorObj; the title's icons and the shop rows' buttons are their own fields.</summary>
     public static readonly Dictionary<string, string[]> ButtonOn = new Dictionary<string, string[]>
     {
         { "TutorialWindow.TapToNextStep", new[] { "MessageGroup", "ClickDetectObj" } },
         { "ElevatorObject.GoToFloor", new[] { "GoToFloorObj" } },
+        { "Title.OpenSwordUnlock", new[] { "SwordIcon" } },
+        { "Title.OpenShielUnlock", new[] { "ShieldIcon" } },
+        { "Title.OpenFairyUnlock", new[] { "FairyIcon" } },
+        { "Title.OpenBookWindow", new[] { "BookIconObj" } },
+        { "SwordUnlockObject.UnlockSword", new[] { "UnlockBtn" } },
+        { "SwordUnlockObject.UsingSword", new[] { "EquipmentBtn" } },
+        { "ShieldUnlockObject.UnlockShield", new[] { "UnlockBtn" } },
+        { "ShieldUnlockObject.UsingShield", new[] { "EquipmentBtn" } },
+        { "FairyUnlock.UnlockFairy", new[] { "UnlockBtn" } },
+        { "FairyUnlock.UsingFairy", new[] { "EquipmentBtn" } },
+        { "SwordLevelUpObject.LevelUpSword", new[] { "UnlockBtn" } },
+        { "ShieldLevelUpObject.LevelUpShield", new[] { "UnlockBtn" } },
+        { "FairyLevelUpObject.LevelUpFairy", new[] { "UpLevelBtn" } },
     };
 
     public static Component Lookup(Type type)

@@ -26,6 +26,9 @@ public class ShopTests
         Open("Title", "OpenSwordUnlock");
         Assert.True(Window<SwordUnlockWindow>().gameObject.activeInHierarchy);
         Assert.Equal(8, Window<SwordUnlockWindow>().SwordArr.Count);
+        Assert.False(Host.Tap("SwordUnlockObject#4", "UnlockSword"));  // locked below its floor
+        Assert.False(Host.Tap("SwordUnlockObject#4", "UsingSword"));
+        Assert.Equal(SwordType.None, UserData.GetUsingSword());
         Host.Tap("SwordUnlockObject#2", "UnlockSword");
         Assert.Equal(500, UserData.Ruby);
         Host.Tap("TwoButtonMessagePopup", "TapToYesBtn");
@@ -103,7 +106,9 @@ public class ShopTests
         Open("GameWindowController", "ChangeWindow");
         Assert.False(Window<SwordUnlockWindow>().gameObject.activeInHierarchy);
         Assert.True(Window<SwordLevelUpWindow>().gameObject.activeInHierarchy);
-        Assert.False(Window<SwordLevelUpWindow>().SwordArr[0].UnlockBtn.gameObject.activeSelf); // not owned
+        Assert.False(Host.Tap("SwordLevelUpObject#1", "LevelUpSword")); // not owned: its button is hidden
+        Assert.Equal(100, UserData.Ruby);
+        Assert.Equal(0, UserData.GetSwordLevel(Window<SwordLevelUpWindow>().SwordArr[0].Type));
         Host.Tap("SwordLevelUpObject#2", "LevelUpSword");         // Gradius 1 -> 2: 40 rubies
         Assert.Equal(60, UserData.Ruby);
         Assert.Equal(2, UserData.GetSwordLevel(SwordType.Gradius));

@@ -65,6 +65,11 @@ public class TitleTests : IDisposable
         Assert.Same(art.Fairies[2], title.FairyIcon.sprite);
         Assert.False(title.SwordIcon.gameObject.activeSelf || title.ShieldIcon.gameObject.activeSelf
             || title.FairyIcon.gameObject.activeSelf || title.BookIconObj.activeSelf);
+        Assert.False(Host.Tap("Title", "OpenSwordUnlock"));
+        Assert.False(Host.Tap("Title", "OpenBookWindow"));
+        Host.Wait(0.5f);
+        Assert.Empty(Engine.FindAll<SwordUnlockWindow>());
+        Assert.Null(Game.One<FoodWindow>().WindownAnimator.CurrentState);
         Assert.Equal(7, UserData.KilledEnemy[3]);
         Assert.Contains("Adfurikun: would show banner ad 0", log);
         Game.NoErrors();
