@@ -54,11 +54,11 @@ public static class Host
                 case "tap" when words.Length >= 3: return Tap(words[1], words[2], words.Skip(3).ToArray());
                 case "drag" when words.Length >= 2: return Drag(words.Skip(1).Select(int.Parse).ToArray());
                 case "wait" when words.Length == 2: Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return true;
-                case "show": Console.Write(Show()); return true;
+                case "show": Console.Write(words.Length > 1 ? Show(words[1]) : Show()); return true;
             }
         }
         catch (FormatException) { }
-        Console.WriteLine("? " + line + "   (tap <Component>[#n|@name] <Method> [args] | drag <node>... | wait <seconds> | show | quit)");
+        Console.WriteLine("? " + line + "   (tap <Component>[#n|@name] <Method> [args] | drag <node>... | wait <seconds> | show [<Component>[#n|@name]] | quit)");
         return false;
     }
 
@@ -68,15 +68,21 @@ public static class Host
         return Engine.FindAll<MonoBehaviour>().Where(c => c.GetType().Name == typeName && c.gameObject.activeInHierarchy).ToList();
     }
 
+    /// <summary>The live component a line names: the first, the n-th, or the one whose object has that name.</summary>
+    private static MonoBehaviour Find(string target)
+    {
+        List<MonoBehaviour> live = Live(target.Split('#', '@')[0]);
+        if (target.Contains('@')) return live.FirstOrDefault(c => c.name == target.Substring(target.IndexOf('@') + 1));
+        if (!target.Contains('#')) return live.FirstOrDefault();
+        int n = int.Parse(target.Substring(target.IndexOf('#') + 1));
+        return n >= 1 && n <= live.Count ? live[n - 1] : null;
+    }
+
     /// <summary>Calls the public handler on the live component, as a Button or EventTrigger would.</summary>
     public static bool Tap(string target, string method, params string[] args)
     {
         string typeName = target.Split('#', '@')[0];
-        List<MonoBehaviour> live = Live(typeName);
-        MonoBehaviour script = null;
-        if (target.Contains('@')) script = live.FirstOrDefault(c => c.name == target.Substring(target.IndexOf('@') + 1));
-        else if (target.Contains('#')) { int n = int.Parse(target.Substring(target.IndexOf('#') + 1)); script = n >= 1 && n <= live.Count ? live[n - 1] : null; }
-        else script = live.FirstOrDefault();
+        MonoBehaviour script = Find(target);
         if (script == null) { Console.WriteLine("tap: no active " + target); return false; }
         if (Blocked(script)) { Console.WriteLine("tap: refused, the input blocker is up"); return false; }
         if (SceneTable.ButtonOn.TryGetValue(typeName + "." + method, out string[] parts)
@@ -133,10 +139,60 @@ public static class Host
         PlayerObject player = Live("PlayerObject").OfType<PlayerObject>().FirstOrDefault();
         if (player != null)
             text.AppendLine("floor " + DungeonGameManager.FloorNumber + ", room " + DungeonGameManager.CurrentRoom + ", hero on node " + player.Data.CurrentNode
-                + ", HP " + player.Data.CurrentHp + ", stomach " + player.Data.StomachHP);
+                + ", HP " + player.Data.CurrentHp + ", stomach " + player.Data.StomachHP + "\n" + Room());
         text.AppendLine("rubies " + UserData.Ruby + ", diamonds " + UserData.Diamon + ", floor saved " + UserData.CurrentFloor + ", deepest " + UserData.MaxClearFloor);
         foreach (Text label in Engine.FindAll<Text>().Where(t => t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text)))
             text.AppendLine("  " + label.name + ": " + label.text.Replace("\n", " / "));
+        return text.ToString();
+    }
+
+    /// <summary>The current room, 7 lines of 7 cells (node id = row * 7 + column): what stands on each
+    /// node, named as tap names it where it can be tapped; # a border cell, . an empty one.</summary>
+    private static string Room()
+    {
+        string[] cells = DungeonGameManager.Instance.Room.ListNode.Select(n => n.RoomNodeData.Type == NodeType.None ? "#" : ".").ToArray();
+        foreach (CharacterBase c in Engine.FindAll<CharacterBase>().Where(c => c.gameObject.activeInHierarchy))
+        {
+            (RoomNodeObject node, int id, string what) = c switch
+            {
+                PlayerObject p => (null, p.Data.CurrentNode, "hero"),
+                EnemyObject e => (e.CurrentNode, 0, e.Data.Type + " " + Mathf.CeilToInt(e.Data.EnemyHP) + "hp"),
+                TrapBase t => (null, t.NodeID, t.Data.Type + " trap"),
+                TreasureBoxObject b => (b.CurrentNode, 0, b.Data.BoxType + (b.Data.IsOpen ? " box, open" : " box")),
+                FoodObject f => (f.CurrentNode, 0, f.Data.EnemyType + " " + f.Data.Type + " food"),
+                ObstacleObject o => (o.CurrentNode, 0, "obstacle"),
+                DoorObject d => (d.CurrentNode, 0, (d.Data.Type == DoorType.None ? "plain" : d.Data.Type.ToString()) + (d.Data.Stage == DoorStage.Clear ? " door" : " door, closed")),
+                _ => (null, -1, null)
+            };
+            if (node != null) id = node.RoomNodeData.NodeID;
+            if (id < 0 || id >= cells.Length) continue;
+            string name = c.GetType().GetMethods().Any(m => m.Name.StartsWith("TapTo")) ? c.GetType().Name + "#" + (Live(c.GetType().Name).IndexOf(c) + 1) + " " : "";
+            cells[id] = (cells[id] == "#" || cells[id] == "." ? "" : cells[id] + ", ") + name + what;
+        }
+        int[] widths = Enumerable.Range(0, RoomController.ROOM_WIDTH).Select(col => cells.Where((c, i) => i % RoomController.ROOM_WIDTH == col).Max(c => c.Length)).ToArray();
+        return string.Join("\n", Enumerable.Range(0, RoomController.ROOM_HEIGHT).Select(row => "  " + string.Join(" | ",
+            Enumerable.Range(0, RoomController.ROOM_WIDTH).Select(col => cells[row * RoomController.ROOM_WIDTH + col].PadRight(widths[col]))).TrimEnd()));
+    }
+
+    /// <summary>The active texts, and the active images with their sprites' names, under that component's
+    /// object; one inside a row of its own (a script's object below it) is headed by the row's tap name.</summary>
+    public static string Show(string target)
+    {
+        MonoBehaviour script = Find(target);
+        if (script == null) return "show: no active " + target + "\n";
+        var text = new StringBuilder();
+        foreach (Graphic g in Engine.FindAll<Graphic>().Where(g => g.gameObject.activeInHierarchy && g.enabled))
+        {
+            MonoBehaviour row = null;
+            Transform t = g.transform;
+            for (; t != null && t != script.transform; t = t.parent)
+                row = t.GetComponents<MonoBehaviour>().FirstOrDefault(m => m.GetType().Assembly == game) ?? row;
+            if (t == null) continue;
+            List<MonoBehaviour> rows = row == null ? null : Live(row.GetType().Name);
+            string head = row == null ? "" : row.GetType().Name + (rows.Count(r => r.name == row.name) == 1 ? "@" + row.name : "#" + (rows.IndexOf(row) + 1)) + " ";
+            if (g is Text label && !string.IsNullOrEmpty(label.text)) text.AppendLine("  " + head + label.name + ": " + label.text.Replace("\n", " / "));
+            else if (g is Image image) text.AppendLine("  " + head + image.name + (image.sprite != null ? ": " + image.sprite.name : ""));
+        }
         return text.ToString();
     }
 }

@@ -196,7 +196,14 @@ public static class SceneTable
         Prefab("shield/shield_unlock", new[] { typeof(ShieldUnlockWindow) });
         Prefab("shield/shield_levelup", new[] { typeof(ShieldLevelUpWindow) });
         Prefab("RoomNodeObject", new[] { typeof(RoomNodeObject) });
-        Prefab("HeaderRoomObject", new[] { typeof(HeaderRoomObject) });
+        Prefab("HeaderRoomObject", new[] { typeof(HeaderRoomObject) }, go =>
+        {
+            // The tile's background and ways sit in its RoomObj, which the map shows and hides.
+            var tile = go.GetComponent<HeaderRoomObject>();
+            tile.RoomObj = Part<Transform>(go, "HeaderRoomObject.RoomObj").gameObject;
+            tile.BackgroundImg = Part<Image>(tile.RoomObj, "HeaderRoomObject.BackgroundImg");
+            tile.ListStreet = Enumerable.Range(0, 4).Select(i => Part<Image>(tile.RoomObj, "HeaderRoomObject.ListStreet[" + i + "]")).ToList();
+        });
         Prefab("FlashEffect", new[] { typeof(Image) });
         Inspector.PrefabFields["RoomController.NodeObjectPrefab"] = "RoomNodeObject";
         Inspector.PrefabFields["HeaderController.HeaderRoomObjPrefab"] = "HeaderRoomObject";
