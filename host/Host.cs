@@ -78,6 +78,9 @@ public static class Host
         return n >= 1 && n <= live.Count ? live[n - 1] : null;
     }
 
+    /// <summary>The name that tap takes for that live script: its type and its place in Live's order.</summary>
+    private static string TapName(MonoBehaviour script) { return script.GetType().Name + "#" + (Live(script.GetType().Name).IndexOf(script) + 1); }
+
     /// <summary>Calls the public handler on the live component, as a Button or EventTrigger would.</summary>
     public static bool Tap(string target, string method, params string[] args)
     {
@@ -166,7 +169,7 @@ public static class Host
             };
             if (node != null) id = node.RoomNodeData.NodeID;
             if (id < 0 || id >= cells.Length) continue;
-            string name = c.GetType().GetMethods().Any(m => m.Name.StartsWith("TapTo")) ? c.GetType().Name + "#" + (Live(c.GetType().Name).IndexOf(c) + 1) + " " : "";
+            string name = c.GetType().GetMethods().Any(m => m.Name.StartsWith("TapTo")) ? TapName(c) + " " : "";
             cells[id] = (cells[id] == "#" || cells[id] == "." ? "" : cells[id] + ", ") + name + what;
         }
         int[] widths = Enumerable.Range(0, RoomController.ROOM_WIDTH).Select(col => cells.Where((c, i) => i % RoomController.ROOM_WIDTH == col).Max(c => c.Length)).ToArray();
@@ -188,8 +191,7 @@ public static class Host
             for (; t != null && t != script.transform; t = t.parent)
                 row = t.GetComponents<MonoBehaviour>().FirstOrDefault(m => m.GetType().Assembly == game) ?? row;
             if (t == null) continue;
-            List<MonoBehaviour> rows = row == null ? null : Live(row.GetType().Name);
-            string head = row == null ? "" : row.GetType().Name + (rows.Count(r => r.name == row.name) == 1 ? "@" + row.name : "#" + (rows.IndexOf(row) + 1)) + " ";
+            string head = row == null ? "" : (Live(row.GetType().Name).Count(r => r.name == row.name) == 1 ? row.GetType().Name + "@" + row.name : TapName(row)) + " ";
             if (g is Text label && !string.IsNullOrEmpty(label.text)) text.AppendLine("  " + head + label.name + ": " + label.text.Replace("\n", " / "));
             else if (g is Image image) text.AppendLine("  " + head + image.name + (image.sprite != null ? ": " + image.sprite.name : ""));
         }
