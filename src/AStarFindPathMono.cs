@@ -282,7 +282,7 @@ public class AStarFindPath
                 {
                     nodeList[r, c].SetNodeType(AStarNodeType.Target);
                 }
-                else if (UnityEngine.Random.Range(0, 3) == 3)
+                else if (UnityEngine.Random.Range(0, 4) == 3)
                 {
                     nodeList[r, c].SetNodeType(AStarNodeType.Wall);
                 }

@@ -296,8 +296,8 @@ public class EnemyController : Singleton<EnemyController>
 
 	/// <summary>
 	/// True when putting this enemy on enemyNode would finish a line of three same-type enemies,
-	/// across or down, with it at either end or the middle. Only enemies already placed count;
-	/// enemyData itself is not read.
+	/// across or down, with it at either end or the middle: both enemies already placed there are
+	/// of enemyData's type.
 	/// </summary>
 	public bool CheckExitLineEnemy (int enemyNode, EnemyData enemyData)
 	{
@@ -330,7 +330,7 @@ public class EnemyController : Singleton<EnemyController>
 			CharacterBase characterOne = ListLine [i].OneNode.RoomNodeData.GetCharacterByType (DungeonCharacterType.Enemy);
 			CharacterBase characterTwo = ListLine [i].TwoNode.RoomNodeData.GetCharacterByType (DungeonCharacterType.Enemy);
 			if (characterOne != null && characterTwo != null) {
-				if (characterOne.GetComponent<EnemyObject> ().Data.Type == characterTwo.GetComponent<EnemyObject> ().Data.Type) {
+				if (characterOne.GetComponent<EnemyObject> ().Data.Type == characterTwo.GetComponent<EnemyObject> ().Data.Type && characterOne.GetComponent<EnemyObject> ().Data.Type == enemyData.Type) {
 					return true;
 				}
 			}

@@ -181,9 +181,8 @@ public class FloorData
         {
             var roomIndex = RandomRoomForObstacle();
             var room = Rooms[roomIndex];
-            // Because of the &&, the loop retries only when the room is full and is also the
-            // monster house. A room that is only full still receives the obstacle.
-            while (room.CheckFullObstacleInRoom() && CheckAvaiableInsertObjectToRoom(roomIndex) == false)
+            // Rerolls while the room is full or is the monster house.
+            while (room.CheckFullObstacleInRoom() || CheckAvaiableInsertObjectToRoom(roomIndex) == false)
             {
                 roomIndex = RandomRoomForObstacle();
                 room = Rooms[roomIndex];
@@ -212,9 +211,9 @@ public class FloorData
         {
             var roomIndex = RandomRoomForTrap();
             var room = Rooms[roomIndex];
-            // Because of the &&, the cap only matters for the monster house room, and the check
-            // uses > so a room can hold one trap above the MAX constant.
-            while (room.GetNumberTrapByType(TrapType.Fire) > MAX_FIRE_TRAP_IN_ROOM && CheckAvaiableInsertObjectToRoom(roomIndex) == false)
+            // Rerolls while the room is over its cap or is the monster house. The check uses > so
+            // a room can hold one trap above the MAX constant.
+            while (room.GetNumberTrapByType(TrapType.Fire) > MAX_FIRE_TRAP_IN_ROOM || CheckAvaiableInsertObjectToRoom(roomIndex) == false)
             {
                 roomIndex = RandomRoomForTrap();
                 room = Rooms[roomIndex];
@@ -229,7 +228,7 @@ public class FloorData
         {
             var roomIndex = RandomRoomForTrap();
             var room = Rooms[roomIndex];
-            while (room.GetNumberTrapByType(TrapType.Arrow) > MAX_ARROW_TRAP_IN_ROOM && CheckAvaiableInsertObjectToRoom(roomIndex) == false)
+            while (room.GetNumberTrapByType(TrapType.Arrow) > MAX_ARROW_TRAP_IN_ROOM || CheckAvaiableInsertObjectToRoom(roomIndex) == false)
             {
                 roomIndex = RandomRoomForTrap();
                 room = Rooms[roomIndex];
@@ -260,7 +259,7 @@ public class FloorData
         {
             var roomIndex = RandomRoomForTrap();
             var room = Rooms[roomIndex];
-            while (room.GetNumberTrapByType(TrapType.Needle) > MAX_NEEDLE_TRAP_IN_ROOM && CheckAvaiableInsertObjectToRoom(roomIndex) == false)
+            while (room.GetNumberTrapByType(TrapType.Needle) > MAX_NEEDLE_TRAP_IN_ROOM || CheckAvaiableInsertObjectToRoom(roomIndex) == false)
             {
                 roomIndex = RandomRoomForTrap();
                 room = Rooms[roomIndex];
@@ -913,9 +912,9 @@ public class FloorData
     }
 
     /// <summary>
-    /// In the saved count, -1 means all enemies were killed, so the count becomes 0. A positive
-    /// value is a resumed count. A value of 0 means there is no saved state, and the table value is
-    /// kept.
+    /// In the saved count, -1 means all enemies were killed, so the count becomes 0 and -1 stays
+    /// saved. A positive value is a resumed count. A value of 0 means there is no saved state, and
+    /// the table value is kept.
     /// </summary>
     public void SetRemainEnemy()
     {
@@ -928,11 +927,11 @@ public class FloorData
         {
             EnemyNumber = user;
         }
-        UserData.RemainEnemyInFloor = EnemyNumber;
+        UserData.RemainEnemyInFloor = EnemyNumber == 0 ? -1 : EnemyNumber;
     }
     /// <summary>
     /// Same encoding as enemies: 0 means no saved state (roll 3 to 5 chests), and -1 means none
-    /// remain.
+    /// remain, which stays saved.
     /// </summary>
     public int GetRemainTreasure()
     {
@@ -946,7 +945,7 @@ public class FloorData
         {
             user = 0;
         }
-        UserData.RemainTreasureBox = user;
+        UserData.RemainTreasureBox = user == 0 ? -1 : user;
         return user;
     }
     public void ReduceEnemyNumber(int remove = -1)

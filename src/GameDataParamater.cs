@@ -498,7 +498,8 @@ public class GameDataParamater
     /// <summary>
     /// In every room definition, the trap list and its position list have the same count, as do the
     /// obstacle list and its position list. Edit them in pairs. No trap or obstacle cell used here
-    /// equals a DOOR_*_POS value.
+    /// is on a door the boss room has (top, right or bottom); it has no left door, so the arrow of
+    /// BossRoomDefine02 on DOOR_LEFT_POS stands on a wall.
     /// </summary>
     public static BossRoomDefine BossRoomDefine01 = new BossRoomDefine(new System.Collections.Generic.List<TrapData>() 
     {

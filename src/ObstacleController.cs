@@ -61,9 +61,9 @@ public class ObstacleController : MonoBehaviour
         }
         else
         {
-            // Rebuilds from saved IDs by index. This expects ObstacleNodeID to hold at least as
-            // many entries as ObstacleDataList.
-            for (int i = 0; i < ObstacleDataList.Count; i++)
+            // Rebuilds from saved IDs by index. Obstacles past the saved IDs were not placed on the
+            // first visit and stay out.
+            for (int i = 0; i < ObstacleDataList.Count && i < rData.ObstacleNodeID.Count; i++)
             {
                 int nodeID = UnityEngine.Random.Range(0, ListNodeAcceptObstacle.Count);
                 RoomNodeObject nodeObj = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(rData.ObstacleNodeID[i]);
@@ -73,7 +73,7 @@ public class ObstacleController : MonoBehaviour
     }
     /// <summary>
     /// Spawns an obstacle prefab under the room's map parent at the node's position and registers
-    /// it both on the node and in ListObstacleObject.
+    /// it once on the node and in ListObstacleObject.
     /// </summary>
     public void CreateObstacleWithNode(ObstacleData data, RoomNodeObject node)
     {
@@ -81,8 +81,8 @@ public class ObstacleController : MonoBehaviour
         // Spawned objects may come from a pool, so the scale is reset before use.
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = node.RoomNodeData.GetNodePos();
+        // InitObstacle registers the obstacle on the node.
         obj.GetComponent<ObstacleObject>().InitObstacle(data, node);
-        node.RoomNodeData.AddCharacterData(obj.GetComponent<ObstacleObject>());
         ListObstacleObject.Add(obj.GetComponent<ObstacleObject>());
     }
     /// <summary>

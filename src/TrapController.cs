@@ -75,15 +75,20 @@ public class TrapController : MonoBehaviour
                     listChoice.Add(room.ListNode[i]);
                 }
             }
-            // When free cells run out, the remaining traps are neither placed nor saved.
+            // A trap that finds no fitting free cell is not placed, and its saved id is -1.
             for (int iTrap = 0; iTrap < TrapDataList.Count; iTrap++)
             {
+                currentRoom.TrapNodeID.Add(-1);
                 if (listChoice.Count > 0)
                 {
                     int index = Random.Range(0, listChoice.Count);
                     //check fire and arrow trap avaiable
                     if (TrapDataList[iTrap].Type == TrapType.Arrow || TrapDataList[iTrap].Type == TrapType.Fire)
                     {
+                        if (!listChoice.Exists(node => !CheckAvaiableNodeInsertFireAndArrowTrap(node.RoomNodeData.NodeID, TrapDataList[iTrap].Type)))
+                        {
+                            continue;
+                        }
                         // The roll repeats while the check returns true, so fire and arrow traps
                         // end on non-corner wall cells. An arrow is also kept from facing another
                         // arrow on the opposite wall.
@@ -98,6 +103,11 @@ public class TrapController : MonoBehaviour
                     {
                         // Needle and mana traps are rerolled until they land on an interior cell:
                         // rows 1-5 and columns 1-5.
+                        if (!listChoice.Exists(node => node.RoomNodeData.NodeID / 7 != 0 && node.RoomNodeData.NodeID / 7 != 6 &&
+                                                       node.RoomNodeData.NodeID % 7 != 0 && node.RoomNodeData.NodeID % 7 != 6))
+                        {
+                            continue;
+                        }
                         while (listChoice[index].RoomNodeData.NodeID / 7 == 0 || listChoice[index].RoomNodeData.NodeID / 7 == 6 ||
                                listChoice[index].RoomNodeData.NodeID % 7 == 0 || listChoice[index].RoomNodeData.NodeID % 7 == 6)
                         {
@@ -106,7 +116,7 @@ public class TrapController : MonoBehaviour
                     }
 
                     CreateTrapWithNode(TrapDataList[iTrap], listChoice[index]);
-                    currentRoom.TrapNodeID.Add(listChoice[index].RoomNodeData.NodeID);
+                    currentRoom.TrapNodeID[iTrap] = listChoice[index].RoomNodeData.NodeID;
                     // Removing the used cell keeps two traps from sharing a cell.
                     listChoice.RemoveAt(index);
                 }
@@ -116,7 +126,11 @@ public class TrapController : MonoBehaviour
         {
             for (int iTrap = 0; iTrap < TrapDataList.Count; iTrap++)
             {
-                // Assumes one saved id for each trap, in the same order as TrapDataList.
+                // One saved id for each trap, in the same order as TrapDataList; -1 was not placed.
+                if (currentRoom.TrapNodeID[iTrap] == -1)
+                {
+                    continue;
+                }
                 RoomNodeObject nodeTrap = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(currentRoom.TrapNodeID[iTrap]);
                 CreateTrapWithNode(TrapDataList[iTrap], nodeTrap);
             }

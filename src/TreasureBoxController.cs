@@ -43,7 +43,7 @@ public class TreasureBoxController : MonoBehaviour
     #region GetEnemyOfPos
     /// <summary>
     /// On the first visit, boxes go to random free cells and the cells are saved. An opened DieRuby
-    /// box is skipped and not saved.
+    /// box, or a box that finds no free cell, is skipped and its saved cell is -1.
     /// </summary>
     public void GetTreasureBoxOfPos()
     {
@@ -61,6 +61,7 @@ public class TreasureBoxController : MonoBehaviour
             }
             for (int i = 0; i < ListData.Count; i++)
             {
+                room.Data.TreasureNodeID.Add(-1);
                 if (listChoice.Count > 0)
                 {
                     int index = Random.Range(0, listChoice.Count);
@@ -68,7 +69,7 @@ public class TreasureBoxController : MonoBehaviour
                     {
                         TreasureBoxObject obj = CreateTreasureBox(ListData[i], listChoice[index]);
                         ListTreasureBox.Add(obj);
-                        room.Data.TreasureNodeID.Add(listChoice[index].RoomNodeData.NodeID);
+                        room.Data.TreasureNodeID[i] = listChoice[index].RoomNodeData.NodeID;
                         // Removing the used cell keeps two boxes from sharing a cell.
                         listChoice.RemoveAt(index);
                     }
@@ -81,7 +82,7 @@ public class TreasureBoxController : MonoBehaviour
             for (int i = 0; i < ListData.Count; i++)
             {
 
-                if (ListData[i].BoxType != TreasureBoxType.DieRuby || (ListData[i].BoxType == TreasureBoxType.DieRuby && ListData[i].IsOpen != true))
+                if ((ListData[i].BoxType != TreasureBoxType.DieRuby || (ListData[i].BoxType == TreasureBoxType.DieRuby && ListData[i].IsOpen != true)) && room.Data.TreasureNodeID[i] != -1)
                 {
                     // A box saved on the player's current cell is not rebuilt there. It is moved
                     // to a random free cell below.

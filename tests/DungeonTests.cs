@@ -155,7 +155,7 @@ public class DungeonTests
     [Fact]
     public void ANeedleHurtsTheHeroStandingOnItButNotPassingOver()
     {
-        Game.Enter(seed: 23);
+        Game.Enter(seed: 42);
         Host.Drag(39, 40, 33);
         Host.Wait(2);
         Assert.Equal(33, Hero.CurrentNode);

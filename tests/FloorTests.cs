@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -361,6 +363,59 @@ public class FloorTests
         Assert.Single(Gm.Player.Data.ListPickupObjectData);
         Assert.Equal(2, UserData.KilledEnemy[3]);
         Assert.Equal(120, UserData.Experience);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void ARoomFullerThanItsCellsLeavesTheRestOutAndIsRebuiltTheSameOnReturn()
+    {
+        Enter(null);
+        RoomData room = Gm.FloorData.Rooms[1];
+        room.ListTrap.Clear();
+        room.ListObstalce.Clear();
+        room.ListTreasureBox.Clear();
+        for (int i = 0; i < 10; i++) room.AddObstalce(new ObstacleData());   // 8 cells take obstacles
+        for (int i = 0; i < 24; i++) room.AddTrap(TrapType.Fire);            // more than the walls
+        for (int i = 0; i < 30; i++) room.AddTrap(TrapType.Needle);          // more than the inner cells
+        Func<string> layout = () => string.Join(",", Gm.Room.ListNode.Select(n => string.Join("+", n.RoomNodeData.CharacterData.Select(c => c.Type))));
+        Assert.True(Task.Run(() => Goto(1, 24, true)).Wait(10000), "the traps found no cell and rolled on");
+        Assert.Equal(8, Host.Live("ObstacleObject").Count);
+        Assert.All(Host.Live("ObstacleObject").Cast<ObstacleObject>(), o => Assert.Single(o.CurrentNode.RoomNodeData.CharacterData));
+        Assert.Equal(54, room.TrapNodeID.Count);
+        Assert.Equal(room.TrapNodeID.Count(id => id != -1), Gm.Room.Trap.ListTrapObject.Count);
+        string first = layout();
+        Goto(1, 24);
+        Assert.Equal(first, layout());
+
+        // An opened grave box is left out, and the box after it keeps its own cell.
+        room = Gm.FloorData.Rooms[2];
+        room.ListTreasureBox = new List<TreasureData> { new TreasureData(TreasureBoxType.DieRuby) { IsOpen = true }, new TreasureData(TreasureBoxType.SmallRuby) };
+        Goto(2, 24, true);
+        int box = room.TreasureNodeID[1];
+        Goto(2, 24);
+        Assert.Equal(box, Host.Live("TreasureBoxObject").Cast<TreasureBoxObject>().Single().CurrentNode.RoomNodeData.NodeID);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void AFloorKeepsTheMonsterHouseAndFullRoomsFreeAndAnEmptiedFloorStaysEmptyOnANewStart()
+    {
+        Enter(() => { UserData.CurrentFloor = 60; UserData.RemainEnemyInFloor = -1; UserData.RemainTreasureBox = -1; });
+        for (int start = 0; start < 2; start++)
+        {
+            FloorData floor = Gm.FloorData;
+            Assert.Equal(0, floor.EnemyNumber);
+            Assert.Equal(-1, UserData.RemainEnemyInFloor);
+            Assert.Equal(-1, UserData.RemainTreasureBox);
+            RoomData house = floor.Rooms[floor.MonsterHouseRoomIndex];   // only its own traps, no obstacle
+            Assert.True(house.GetNumberTrapByType(TrapType.Fire) <= 2 && house.GetNumberTrapByType(TrapType.Arrow) <= 2 && house.GetNumberTrapByType(TrapType.Needle) <= 5);
+            Assert.Empty(house.ListObstalce);
+            Assert.All(floor.Rooms.Take(15), r => Assert.True(r.ListObstalce.Count <= 6 && r.GetNumberTrapByType(TrapType.Needle) <= FloorData.MAX_NEEDLE_TRAP_IN_ROOM + 1));
+            Game.ClearMemory();
+            Host.Start(Application.persistentDataPath);
+            Host.Tap("Title", "GoToGamePlay");
+            Host.Wait(3);
+        }
         Game.NoErrors();
     }
 }

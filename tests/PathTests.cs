@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using VELRERA.Graph;
 using Xunit;
@@ -109,8 +110,11 @@ public class PathTests
         AStarFindPath demo = new AStarFindPath();
         demo.Test();
         demo.RandomMap();
+        // About a quarter of the cells are walls (Random.Range(0, 4) == 3); cleared to know the way.
+        Assert.Contains(AStarFindPath.nodeList.Cast<AStarNode>(), n => !n.IsCanMove());
+        foreach (AStarNode n in AStarFindPath.nodeList) if (!n.IsStart() && !n.IsTarget()) n.SetNodeType(AStarNodeType.None);
 
-        // The map has no walls (Random.Range(0, 3) is never 3): from (1,3) along row 1 to (1,7),
+        // With no walls: from (1,3) along row 1 to (1,7),
         // then down to (2,7), at 6 a step along the row and 7 down. Cells nearest the target first.
         PathInfo path = AStarFindPath.CalculatePath();
         Assert.Equal(new List<int> { 17, 16, 15, 14 }, path.PathList);
