@@ -22,12 +22,12 @@ public class CharacterBase : MonoBehaviour {
 	{
 		// The current local Y is recorded before lifting. The lift is 30 units over 0.2 seconds.
 		startPosY = transform.localPosition.y;
-		LeanTween.moveLocalY(this.gameObject,startPosY+30,0.2f).onComplete.Invoke();
+		LeanTween.moveLocalY(this.gameObject,startPosY+30,0.2f);
 	}
 
 	public void TweenBackToStartPos()
 	{
-		startPosY = transform.localPosition.y;
-		LeanTween.moveLocalY(this.gameObject,startPosY+30,0.2f).onComplete.Invoke();
+		// Goes back down to the height recorded by TweenWhenDrag.
+		LeanTween.moveLocalY(this.gameObject,startPosY,0.2f);
 	}
 }

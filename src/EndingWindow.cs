@@ -43,6 +43,8 @@ public class EndingWindow : MonoBehaviour {
 
 	public void InitStepOne() {
 		StepOpen = 1;
+		IsCanTap = false;
+		centerMessageStep = 0;
 		Cooker.SetActive(true);
 		TopMessage.transform.parent.gameObject.SetActive(false);
 		CenterMessage.transform.parent.gameObject.SetActive(false);

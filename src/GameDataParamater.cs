@@ -284,7 +284,7 @@ public class GameDataParamater
 	    new SwordData(5, SwordType.Ascalon, 110, 10, new System.Collections.Generic.List<EnemyType>() {EnemyType.Dragon, EnemyType.SkullDragon}, 800, "アスカロン", AscalonLevelUp, 20, 0),
 	    new SwordData(6, SwordType.Durandal, 160, 12, new System.Collections.Generic.List<EnemyType>() {EnemyType.Oak, EnemyType.Minotaur}, 1200, "デュランダル", DurandalLevelUp, 30, 0),
 	    new SwordData(7, SwordType.Laevateinn, 220, 14, new System.Collections.Generic.List<EnemyType>() {EnemyType.Chimera}, 2000, "レーヴァテイン", LaevateinnLevelUp, 40, 0),
-	    new SwordData(8, SwordType.Excalibur, 300, 16, new System.Collections.Generic.List<EnemyType>() {EnemyType.Devil}, 1500, "レーヴァテイン", ExcaliburLevelUp, 50, 80)
+	    new SwordData(8, SwordType.Excalibur, 300, 16, new System.Collections.Generic.List<EnemyType>() {EnemyType.Devil}, 1500, "エクスカリバー", ExcaliburLevelUp, 50, 80)
         
     };
     /// <summary>
@@ -308,7 +308,7 @@ public class GameDataParamater
         new ShieldLevelUp(3, 80, 1.40f),
         new ShieldLevelUp(4, 120, 1.60f),
         new ShieldLevelUp(5, 160, 1.80f),
-        new ShieldLevelUp(5, 200, 1.80f)
+        new ShieldLevelUp(6, 200, 1.80f)
     };
 
     public static System.Collections.Generic.List<ShieldLevelUp> Shield03LevelUp = new System.Collections.Generic.List<ShieldLevelUp>() 
@@ -318,7 +318,7 @@ public class GameDataParamater
       new ShieldLevelUp(3, 240, 1.40f),
       new ShieldLevelUp(4, 360, 1.60f),
       new ShieldLevelUp(5, 480, 1.80f),
-      new ShieldLevelUp(5, 600, 1.80f)
+      new ShieldLevelUp(6, 600, 1.80f)
     };
 
     public static System.Collections.Generic.List<ShieldLevelUp> Shield04LevelUp = new System.Collections.Generic.List<ShieldLevelUp>() 
@@ -328,7 +328,7 @@ public class GameDataParamater
       new ShieldLevelUp(3, 400, 1.40f),
       new ShieldLevelUp(4, 600, 1.60f),
       new ShieldLevelUp(5, 800, 1.80f),
-      new ShieldLevelUp(5, 1000, 1.80f)
+      new ShieldLevelUp(6, 1000, 1.80f)
     };
 
     public static System.Collections.Generic.List<ShieldLevelUp> Shield05LevelUp = new System.Collections.Generic.List<ShieldLevelUp>() 
@@ -338,7 +338,7 @@ public class GameDataParamater
       new ShieldLevelUp(3, 800, 1.40f),
       new ShieldLevelUp(4, 1200, 1.60f),
       new ShieldLevelUp(5, 1600, 1.80f),
-      new ShieldLevelUp(5, 2000, 1.80f)
+      new ShieldLevelUp(6, 2000, 1.80f)
     };
 
     public static System.Collections.Generic.List<ShieldLevelUp> Shield06LevelUp = new System.Collections.Generic.List<ShieldLevelUp>() 
@@ -348,7 +348,7 @@ public class GameDataParamater
       new ShieldLevelUp(3, 1200, 1.40f),
       new ShieldLevelUp(4, 1800, 1.60f),
       new ShieldLevelUp(5, 2400, 1.80f),
-      new ShieldLevelUp(5, 3000, 1.80f)
+      new ShieldLevelUp(6, 3000, 1.80f)
     };
 
     public static System.Collections.Generic.List<ShieldLevelUp> Shield07LevelUp = new System.Collections.Generic.List<ShieldLevelUp>() 
@@ -358,7 +358,7 @@ public class GameDataParamater
       new ShieldLevelUp(3, 1600, 1.40f),
       new ShieldLevelUp(4, 2400, 1.60f),
       new ShieldLevelUp(5, 3200, 1.80f),
-      new ShieldLevelUp(5, 4000, 1.80f)
+      new ShieldLevelUp(6, 4000, 1.80f)
     };
 
     public static System.Collections.Generic.List<ShieldLevelUp> Shield08LevelUp = new System.Collections.Generic.List<ShieldLevelUp>() 
@@ -368,7 +368,7 @@ public class GameDataParamater
       new ShieldLevelUp(3, 2400, 1.40f),
       new ShieldLevelUp(4, 3600, 1.60f),
       new ShieldLevelUp(5, 4800, 1.80f),
-      new ShieldLevelUp(5, 6000, 1.80f)
+      new ShieldLevelUp(6, 6000, 1.80f)
     };
 
     /// <summary>

@@ -328,7 +328,7 @@ public class PickupCollectionObject : MonoBehaviour
         Singleton<SoundManager>.Instance.PlaySE(SoundName.TAP_SUCCESS);
         isShowDetail = true;
         BG.sprite = Singleton<PickupCollectionController>.Instance.BGSprite[2];
-        Singleton<PopupController>.Instance.PickupInfo.InitPopup(Data.GetUnlockCollectionMessage(), new TapToPickupPopupButton(UnlockCollection), new TapToPickupPopupButton(CancelUsing));
+        Singleton<PopupController>.Instance.PickupInfo.InitPopup(PickupObjectData.GetUnlockCollectionMessage(), new TapToPickupPopupButton(UnlockCollection), new TapToPickupPopupButton(CancelUsing));
     }
     public void UnlockCollection()
     {

@@ -90,7 +90,7 @@ public class PickupObjectData
         }
     }
 
-    public string GetUnlockCollectionMessage(){
+    public static string GetUnlockCollectionMessage(){
         return "所持できるアイテムが一つ増える";
     }
 

@@ -148,8 +148,8 @@ public class PlayerAnimationController : MonoBehaviour
             }
             else if (RunType == RunType.Right)
             {
-                // Unlike the body sprite, the skin is not mirrored for Right.
-                SkinImg.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+                // Mirrored for Right, as the body sprite is.
+                SkinImg.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
                 SkinImg.sprite = PlayerSkinResources[(int)Skin].RunSide[step];
             }
         }

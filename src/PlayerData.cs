@@ -367,15 +367,15 @@ public class PlayerData
         /// HP -= (HP * MAX( (N - A), 0) / 100 - adjust)
         /// Nはプレイヤーレベルごとの固定値
         var value = 100f;
-        // The rate is picked by the final UserLevel, not by each index. Level 5 gives 100*0.97^5 ≈
-        // 85.9, level 10 gives 100*0.98^10 ≈ 81.7, which is lower defence than level 9 (≈76.0).
+        // Each level takes its own rate. Level 5 gives 100*0.97^5 ≈ 85.9, level 9 ≈ 76.0 and level
+        // 10 gives 76.0*0.98 ≈ 74.5.
         for (int index = 1; index <= UserLevel; index++)
         {
-            if (UserLevel < 10)
+            if (index < 10)
             {
                 value -= value * 0.03f;
             }
-            else if (UserLevel >= 10 && UserLevel < 30)
+            else if (index >= 10 && index < 30)
             {
                 value -= value * 0.02f;
             }

@@ -66,11 +66,11 @@ public class PlayerUsingItem : MonoBehaviour {
 			AddTawashiEffect(2);
 			break;
 		case TreasureBoxType.Scourer02:
-			Singleton<SoundManager>.Instance.PlaySE(SoundName.STONE_SOUND);
+			Singleton<SoundManager>.Instance.PlaySE(SoundName.SCOURER_SOUND);
 			AddTawashiEffect(3);
 			break;
 		case TreasureBoxType.Scourer03:
-			Singleton<SoundManager>.Instance.PlaySE(SoundName.STONE_SOUND);
+			Singleton<SoundManager>.Instance.PlaySE(SoundName.SCOURER_SOUND);
 			AddTawashiEffect(5);
 			break;
 		case TreasureBoxType.Swing:

@@ -31,6 +31,7 @@ public class ShieldData {
     /// </summary>
     public ShieldData (int id, ShieldType type, float defense, float rera, float superRera, List<EnemyType> listEnemy,int ruby,string name, List<ShieldLevelUp> sheildLevel, int bias, int unlockFloor, int diamon=0)
 	{
+        ShieldID = id;
         Name = name;
         DefenseDamage = defense;
 		Type = type;

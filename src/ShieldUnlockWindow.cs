@@ -436,6 +436,10 @@ public class ShieldUnlockObject : MonoBehaviour
             UserData.SetUsingShield(ShieldType.None);
             SetViewForUseShield(0);
             unlockWindow.ChangeUsingShield(null);
+            if (Scene == CurrentScene.GamePlay)
+            {
+                DungeonGameManager.Instance.Player.PlayerAnimation.SetUsingShield(ShieldType.None);
+            }
         }
         else
         {

@@ -208,7 +208,9 @@ public class SoundManager : Singleton<SoundManager>
 			+ volume.SE + "|"
 			+ SE[index].m_priority + "|" 
 			+ SE[index].m_rate);
-		BypassAudioManager.PlaySound(SE[index].SoundId, volume.SE, volume.SE, SE[index].m_priority, 0, SE[index].m_rate);
+		// Mute silences these effects too, as it does the pooled sources.
+		float seVolume = volume.Mute ? 0f : volume.SE;
+		BypassAudioManager.PlaySound(SE[index].SoundId, seVolume, seVolume, SE[index].m_priority, 0, SE[index].m_rate);
 	}
 	
 	/// <summary>

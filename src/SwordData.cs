@@ -93,7 +93,12 @@ public class SwordData
     }
     public int GetAttackDamageByLevel()
     {
-        // An unsaved sword level reads back as 0 here, except the starting sword (None), which always reports 1.
+        // The starting sword (None) ignores the level table, as in GetDamage.
+        if (Type == SwordType.None)
+        {
+            return Mathf.RoundToInt(AttackDamage);
+        }
+        // An unsaved sword level reads back as 0 here.
         int level = UserData.GetSwordLevel(Type);
         // Clamp so an unsaved or zero level still indexes the first table entry.
         if (level <= 0)

@@ -124,6 +124,7 @@ public class UserData
     {
         experience = value;
         PlayerPrefs.SetInt(EXPERIENCE, value);
+        GetUserLevel();
     }
 
     /// <summary>
@@ -716,7 +717,7 @@ public class UserData
         SaveHp = 100;
         SaveStomachHp = SaveHp;
         SaveUserRecipe();
-        // Zeroes experience both in memory and in PlayerPrefs.
+        // Zeroes experience both in memory and in PlayerPrefs, and the level follows.
         SaveExperience(0);
         PickupObjectList = new string[] { };
         RemainTreasureBox = 0;

@@ -103,6 +103,11 @@ public class DungeonTests
         Assert.True(Hero.CurrentHp < 100);
         Assert.True(LiveFood() > 0);
         Assert.Equal(RoomStage.Clear, Manager.FloorData.Rooms[0].Stage);
+        // Each level takes less of a hit than the one before, across level 10 too.
+        UserData.UserLevel = 9;
+        float hit = Hero.GetShieldDamage(EnemyType.Slime, 100);
+        UserData.UserLevel = 10;
+        Assert.True(Hero.GetShieldDamage(EnemyType.Slime, 100) < hit);
         Game.NoErrors();
     }
 
@@ -149,6 +154,11 @@ public class DungeonTests
         Host.Tap("PlayerObject", "TapToPlayer");
         Assert.Equal(15, Hero.StomachHP);
         Assert.Equal(55, Hero.CurrentHp);
+        // Walking right, hungry: the run clip's step mirrors the hunger overlay with the body.
+        Assert.True(Host.Tap("RoomNodeObject@39_node", "SelectNode"));
+        Manager.Player.PlayerAnimation.Run(0);
+        Assert.Equal(180f, Manager.Player.PlayerAnimation.PlayerImg.transform.localEulerAngles.y);
+        Assert.Equal(180f, Manager.Player.PlayerAnimation.SkinImg.transform.localEulerAngles.y);
         Game.NoErrors();
     }
 
@@ -170,7 +180,8 @@ public class DungeonTests
     [Fact]
     public void DyingAndDecliningRebirthHalvesRubiesLeavesAGraveAndGoesBackToTitle()
     {
-        Game.Enter(seed: 1, save: () => { UserData.SaveHp = 1; UserData.SaveStomachHp = 0; UserData.Ruby = 100; UserData.CurrentFloor = 2; });
+        Game.Enter(seed: 1, save: () => { UserData.SaveHp = 1; UserData.SaveStomachHp = 0; UserData.Ruby = 100; UserData.CurrentFloor = 2; UserData.SaveExperience(100); });
+        Assert.Equal(2, UserData.UserLevel);
         Assert.True(Host.Tap("RoomNodeObject@31_node", "SelectNode"));
         Host.Wait(4);
         Assert.True(Popups.TwoButtonPopup.gameObject.activeSelf);
@@ -184,6 +195,7 @@ public class DungeonTests
         Assert.Equal(1, UserData.CurrentFloor);
         Assert.Equal(2, UserData.DeathRubyFloor);
         Assert.Equal(25, UserData.DeathRubyNumber);
+        Assert.Equal(1, UserData.UserLevel);
         Host.Tap("DungeonGameManager", "BackToTitle");
         Host.Wait(2);
         Assert.Equal("Title", Engine.SceneName);

@@ -57,6 +57,11 @@ public class ShopTests
         Assert.Equal(90, UserData.Ruby);
         Assert.Equal(ShieldType.Shield01, UserData.GetUsingShield());
         Assert.Same(ResourcesManager.Instance.Shields[1], Game.One<HeaderController>().Shield.sprite);
+        PlayerAnimationController hero = DungeonGameManager.Instance.Player.PlayerAnimation;
+        Assert.Same(hero.PlayerResources[1].RunFront, hero.GetRunSprite());
+        Host.Tap("ShieldUnlockObject#1", "UsingShield");           // taken off: the hero shows none
+        Assert.Equal(ShieldType.None, UserData.GetUsingShield());
+        Assert.Same(hero.PlayerResources[0].RunFront, hero.GetRunSprite());
         Host.Tap("GameWindowController", "CloseWindow");
 
         Open("HeaderController", "OpenFairyUnlock");
