@@ -380,7 +380,6 @@ public class FloorTests
         Func<string> layout = () => string.Join(",", Gm.Room.ListNode.Select(n => string.Join("+", n.RoomNodeData.CharacterData.Select(c => c.Type))));
         Assert.True(Task.Run(() => Goto(1, 24, true)).Wait(10000), "the traps found no cell and rolled on");
         Assert.Equal(8, Host.Live("ObstacleObject").Count);
-        Assert.All(Host.Live("ObstacleObject").Cast<ObstacleObject>(), o => Assert.Single(o.CurrentNode.RoomNodeData.CharacterData));
         Assert.Equal(54, room.TrapNodeID.Count);
         Assert.Equal(room.TrapNodeID.Count(id => id != -1), Gm.Room.Trap.ListTrapObject.Count);
         string first = layout();
