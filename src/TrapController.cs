@@ -103,8 +103,8 @@ public class TrapController : MonoBehaviour
                     {
                         // Needle and mana traps are rerolled until they land on an interior cell:
                         // rows 1-5 and columns 1-5.
-                        if (!listChoice.Exists(node => node.RoomNodeData.NodeID / 7 != 0 && node.RoomNodeData.NodeID / 7 != 6 &&
-                                                       node.RoomNodeData.NodeID % 7 != 0 && node.RoomNodeData.NodeID % 7 != 6))
+                        // The inner cells are the ones RoomController marks other than NodeType.None.
+                        if (!listChoice.Exists(node => node.RoomNodeData.Type != NodeType.None))
                         {
                             continue;
                         }
