@@ -22,7 +22,7 @@ public class PlayerAnimationController : MonoBehaviour
 
     private int lastNode;
     private int currentNodeMove;
-    private RoomNodeObject attackEnemyNode;
+    private RoomNodeObject attackTargetNode;
     private PathInfo movePath;
     private int movedMass;
     #endregion
@@ -51,22 +51,22 @@ public class PlayerAnimationController : MonoBehaviour
             // Back and Right show their sprites mirrored by a 180° Y rotation. Front and Left
             // reset the rotation to zero.
             PlayerImg.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
-            PlayerImg.sprite = PlayerResources[(int)animType].RunBack[step];
+            PlayerImg.sprite = PlayerResources[animType].RunBack[step];
         }
         else if (RunType == RunType.Front)
         {
             PlayerImg.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
-            PlayerImg.sprite = PlayerResources[(int)animType].RunFront[step];
+            PlayerImg.sprite = PlayerResources[animType].RunFront[step];
         }
         else if (RunType == RunType.Left)
         {
             PlayerImg.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
-            PlayerImg.sprite = PlayerResources[(int)animType].RunSide[step];
+            PlayerImg.sprite = PlayerResources[animType].RunSide[step];
         }
         else if (RunType == RunType.Right)
         {
             PlayerImg.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
-            PlayerImg.sprite = PlayerResources[(int)animType].RunSide[step];
+            PlayerImg.sprite = PlayerResources[animType].RunSide[step];
         }
     }
 
@@ -81,22 +81,22 @@ public class PlayerAnimationController : MonoBehaviour
         if (RunType == RunType.Back)
         {
             PlayerImg.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
-            PlayerImg.sprite = PlayerResources[(int)animType].RunBack[0];
+            PlayerImg.sprite = PlayerResources[animType].RunBack[0];
         }
         else if (RunType == RunType.Front)
         {
             PlayerImg.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
-            PlayerImg.sprite = PlayerResources[(int)animType].RunFront[0];
+            PlayerImg.sprite = PlayerResources[animType].RunFront[0];
         }
         else if (RunType == RunType.Left)
         {
             PlayerImg.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
-            PlayerImg.sprite = PlayerResources[(int)animType].RunSide[0];
+            PlayerImg.sprite = PlayerResources[animType].RunSide[0];
         }
         else if (RunType == RunType.Right)
         {
             PlayerImg.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
-            PlayerImg.sprite = PlayerResources[(int)animType].RunSide[0];
+            PlayerImg.sprite = PlayerResources[animType].RunSide[0];
         }
     }
 
@@ -287,13 +287,13 @@ public class PlayerAnimationController : MonoBehaviour
     #region Move
     public void MoveForAttackEnemy(PathInfo path, RoomNodeObject enemyNode)
     {
-        attackEnemyNode = enemyNode;
+        attackTargetNode = enemyNode;
         InitMoveCharacter(path, MovePlayerStage.RunByAttack);
     }
 
     public void MoveForAttackTreasureBox(PathInfo path, RoomNodeObject treasureBoxNode)
     {
-        attackEnemyNode = treasureBoxNode;
+        attackTargetNode = treasureBoxNode;
         InitMoveCharacter(path, MovePlayerStage.RunToTreasureBox);
     }
 
@@ -302,13 +302,13 @@ public class PlayerAnimationController : MonoBehaviour
     /// starts the tween chain. For every mode except RunByLine, path.Distance is added to
     /// movedMass. For example, two moves of Distance 3 and 4 give movedMass 7.
     /// </summary>
-    public void InitMoveCharacter(PathInfo path, MovePlayerStage isNormal = MovePlayerStage.Run)
+    public void InitMoveCharacter(PathInfo path, MovePlayerStage moveStage = MovePlayerStage.Run)
     {
         Singleton<DungeonGameManager>.Instance.ShowPopupForRemoveUserEvent(this.gameObject);
         Player.Stage = PlayerStage.Moving;
-        Player.MoveStage = isNormal;
+        Player.MoveStage = moveStage;
 
-        switch (isNormal)
+        switch (moveStage)
         {
             case MovePlayerStage.None:
                 movedMass += path.Distance;
@@ -353,8 +353,7 @@ public class PlayerAnimationController : MonoBehaviour
         else
         {
             Vector3 movePos = movePath.GetPositionNode(currentNodeMove);
-            float timeMove = Player.TimeMove;
-            LeanTween.moveLocal(this.gameObject, movePos, timeMove).setOnComplete(MoveNextNodeComplete);
+            LeanTween.moveLocal(this.gameObject, movePos, Player.TimeMove).setOnComplete(MoveNextNodeComplete);
 
             // The facing is worked out from the node just left (lastNode) to the node being
             // entered. It uses the path's node IDs, not positions, so lastNode must be updated
@@ -418,7 +417,7 @@ public class PlayerAnimationController : MonoBehaviour
         if (Player.MoveStage == MovePlayerStage.RunByAttack)
         {
             Player.MoveStage = MovePlayerStage.None;
-            Player.AttackEnemyInNode(attackEnemyNode);
+            Player.AttackEnemyInNode(attackTargetNode);
         }
         else if (Player.MoveStage == MovePlayerStage.RunByLine)
         {
@@ -547,8 +546,7 @@ public class PlayerAnimationController : MonoBehaviour
         RunType runType = Player.GetAnimationTypeByMove(Player.Data.CurrentNode, Player.TargetDoorObj.CurrentNode.RoomNodeData.NodeID);
         Player.AnimationRun(runType);
 
-        float timeMove = Player.TimeMove;
-        LeanTween.moveLocal(this.gameObject, Player.TargetDoorObj.CurrentNode.RoomNodeData.GetNodePos(), timeMove).setOnComplete(FinishMoveToKeyDoor);
+        LeanTween.moveLocal(this.gameObject, Player.TargetDoorObj.CurrentNode.RoomNodeData.GetNodePos(), Player.TimeMove).setOnComplete(FinishMoveToKeyDoor);
     }
 
     public void FinishMoveToKeyDoor()
@@ -561,7 +559,7 @@ public class PlayerAnimationController : MonoBehaviour
     {
         Player.MoveStage = MovePlayerStage.None;
         Player.AddStomachHPByMove();
-        Player.AttackTreasureBox(attackEnemyNode);
+        Player.AttackTreasureBox(attackTargetNode);
     }
 
     public void ShowAnimationBeAttackByTrap(float damage)
@@ -585,8 +583,8 @@ public class PlayerAnimationController : MonoBehaviour
 
         for (int i = 0; i < movePath.PathList.Count; i++)
         {
-            RoomNodeObject room = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(movePath.PathList[i]);
-            room.DisableLightEffect();
+            RoomNodeObject node = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(movePath.PathList[i]);
+            node.DisableLightEffect();
         }
     }
     #endregion

@@ -113,9 +113,9 @@ public class PlayerObject : CharacterBase {
         PlayerAnimation.MoveForAttackTreasureBox(path, treasureBoxNode);
     }
 
-    public void InitMoveCharacter(PathInfo path, MovePlayerStage isNormal = MovePlayerStage.Run)
+    public void InitMoveCharacter(PathInfo path, MovePlayerStage moveStage = MovePlayerStage.Run)
     {
-        PlayerAnimation.InitMoveCharacter(path, isNormal);
+        PlayerAnimation.InitMoveCharacter(path, moveStage);
     }
 
     //Reduce HP when Move
