@@ -124,13 +124,13 @@ public class PlayerObject : CharacterBase {
         if (Data.StomachHP <= 0)
         {
             isCheckMoveReduceHP = true;
-            Data.AddGaugeHP(-1);
+            Data.AddGaugeHP(GameDataParamater.REDUCE_HP_BY_MOVE);
             CheckDie();
         }
         else
         {
             isCheckMoveReduceHP = false;
-            Data.AddStomachHP(-1);
+            Data.AddStomachHP(GameDataParamater.REDUCE_STOMACH_BY_MOVE_MASS);
         }
         Singleton<DungeonGameManager>.Instance.Room.ViewTargetWhenNeightborWithEnemy(Data.CurrentNode);
     }
@@ -141,13 +141,13 @@ public class PlayerObject : CharacterBase {
         if (Data.StomachHP <= 0)
         {
             isCheckMoveReduceHP = true;
-            Data.AddGaugeHP(-1);
+            Data.AddGaugeHP(GameDataParamater.REDUCE_HP_BY_MOVE);
             CheckDie();
         }
         else
         {
             isCheckMoveReduceHP = false;
-            Data.AddStomachHP(-1);
+            Data.AddStomachHP(GameDataParamater.REDUCE_STOMACH_HP_BY_DRAG);
         }
         Singleton<DungeonGameManager>.Instance.Room.ViewTargetWhenNeightborWithEnemy(Data.CurrentNode);
     }
@@ -157,7 +157,7 @@ public class PlayerObject : CharacterBase {
     /// </summary>
     public void AddStomachHPByTouch()
     {
-        Data.AddStomachHP(-3);
+        Data.AddStomachHP(GameDataParamater.REDUCE_STOMACH_BY_TOUCH);
         Singleton<DungeonGameManager>.Instance.Room.ViewTargetWhenNeightborWithEnemy(Data.CurrentNode);
     }
 
@@ -169,7 +169,7 @@ public class PlayerObject : CharacterBase {
     public void AddHpByFinishTurn(bool isAddByTap = false)
     {
         FairyType fairy = UserData.GetUsingFairy();
-        float points = 1;
+        float points = GameDataParamater.ADD_HP_BY_DEFAULT_FAIRY;
         if (fairy != FairyType.None)
         {
             FairyData data = GameDataParamater.Fairy[(int)fairy - 1];
@@ -205,7 +205,7 @@ public class PlayerObject : CharacterBase {
         }
         else
         {
-            points = 1;
+            points = GameDataParamater.ADD_HP_BY_DEFAULT_FAIRY;
         }
         return points;
     }
@@ -299,8 +299,8 @@ public class PlayerObject : CharacterBase {
     //Finish attack
     public void FinishMoveToEnemy()
     {
-        Vector3 vec = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(Data.CurrentNode).RoomNodeData.GetNodePos();
-        LeanTween.moveLocal(gameObject, vec, attackTimeMove).setOnComplete(MoveBackPos);
+        Vector3 homePos = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(Data.CurrentNode).RoomNodeData.GetNodePos();
+        LeanTween.moveLocal(gameObject, homePos, attackTimeMove).setOnComplete(MoveBackPos);
         CharacterBase characterBase = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
         if (characterBase != null)
         {
@@ -329,8 +329,8 @@ public class PlayerObject : CharacterBase {
 
     public void FinishMoveToTreasureBox()
     {
-        Vector3 vec = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(Data.CurrentNode).RoomNodeData.GetNodePos();
-        LeanTween.moveLocal(gameObject, vec, attackTimeMove).setOnComplete(MoveBackPosFromTreasureBox);
+        Vector3 homePos = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(Data.CurrentNode).RoomNodeData.GetNodePos();
+        LeanTween.moveLocal(gameObject, homePos, attackTimeMove).setOnComplete(MoveBackPosFromTreasureBox);
         CharacterBase characterBase = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.TreasureBox);
         if (characterBase != null)
         {
@@ -384,9 +384,9 @@ public class PlayerObject : CharacterBase {
     /// </summary>
     public void ShowAnimationBeAttack(float damage, int enemyType)
     {
-        GameObject obj = Singleton<ResourcesManager>.Instance.AttackObjectPrefab.Spawn(transform.parent);
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localPosition = transform.localPosition;
+        GameObject attackObj = Singleton<ResourcesManager>.Instance.AttackObjectPrefab.Spawn(transform.parent);
+        attackObj.transform.localScale = Vector3.one;
+        attackObj.transform.localPosition = transform.localPosition;
         damage = Data.GetShieldDamage((EnemyType)enemyType, damage);
         if (damage == 0)
         {
@@ -403,7 +403,7 @@ public class PlayerObject : CharacterBase {
         // Stage to Die at once, and CheckIsCanMove then refuses input during the wait.
         StartCoroutine(CheckPlayerDie(0.5f));
 
-        obj.GetComponent<AttackAnimation>().InitAttackAnimation(damage,enemyType,AttackMode.Enemy);
+        attackObj.GetComponent<AttackAnimation>().InitAttackAnimation(damage,enemyType,AttackMode.Enemy);
     }
 
     public IEnumerator CheckPlayerDie(float waitTime)
@@ -510,9 +510,9 @@ public class PlayerObject : CharacterBase {
         PointerEventData pointerEventData = (PointerEventData)data;
         // The pointer goes from screen to world, then into the parent's local space, because node
         // positions are local. Z is zeroed first.
-        Vector2 pointerPostion = Camera.main.ScreenToWorldPoint(pointerEventData.position);
-        Vector3 targetPostion = new Vector3(pointerPostion.x, pointerPostion.y, 0);
-        Singleton<DungeonGameManager>.Instance.Room.AddNewNodeWhenDrag(transform.parent.InverseTransformPoint(targetPostion));
+        Vector2 pointerPosition = Camera.main.ScreenToWorldPoint(pointerEventData.position);
+        Vector3 targetPosition = new Vector3(pointerPosition.x, pointerPosition.y, 0);
+        Singleton<DungeonGameManager>.Instance.Room.AddNewNodeWhenDrag(transform.parent.InverseTransformPoint(targetPosition));
     }
 
     public void FinishDragLine()
@@ -558,10 +558,10 @@ public class PlayerObject : CharacterBase {
             // Tutorial step ThirtyOne accepts only this exact nine-node path, in this order.
             if (info.PathList.Count == 9)
             {
-                int[] pathList = new int[] { 31, 24, 17, 10, 9, 16, 23, 30, 29 };
+                int[] tutorialPath = new int[] { 31, 24, 17, 10, 9, 16, 23, 30, 29 };
                 for(int i = 0; i < info.PathList.Count; i++)
                 {
-                    if (info.PathList[i] != pathList[i])
+                    if (info.PathList[i] != tutorialPath[i])
                     {
                         Singleton<DungeonGameManager>.Instance.Room.ResetAllLightNode();
                         return;
@@ -628,11 +628,11 @@ public class PlayerObject : CharacterBase {
     {
         // Food is handled in every Stage. Trap damage applies unless the hero is only passing over
         // (Moving). Arrows are removed in both cases so they do not linger.
-        if(collider.tag == "Food")
+        if(collider.tag == GameDataParamater.FOOD_TAG)
         {
             AddFood(collider.gameObject.GetComponent<FoodObject>());
         }
-        else if(collider.tag == "TreasureBox")
+        else if(collider.tag == GameDataParamater.TREASURE_BOX)
         {
         }
         else
@@ -641,17 +641,17 @@ public class PlayerObject : CharacterBase {
             {
                 switch (collider.tag)
                 {
-                    case "TrapFire":
+                    case GameDataParamater.TRAP_FIRE_TAG:
                         ReduceHPByTrap(TrapType.Fire);
                         break;
-                    case "Arrow":
+                    case GameDataParamater.TRAP_ARROW_TAG:
                         ReduceHPByTrap(TrapType.Arrow);
                         collider.gameObject.GetComponent<ArrowObject>().DestroyObject();
                         break;
-                    case "TrapNeedle":
+                    case GameDataParamater.TRAP_NEEDLE_TAG:
                         ReduceHPByTrap(TrapType.Needle);
                         break;
-                    case "Food":
+                    case GameDataParamater.FOOD_TAG:
                         break;
                 }
             }
@@ -659,12 +659,12 @@ public class PlayerObject : CharacterBase {
             {
                 switch(collider.tag)
                 {
-                    case "TrapFire":
+                    case GameDataParamater.TRAP_FIRE_TAG:
                         break;
-                    case "Arrow":
+                    case GameDataParamater.TRAP_ARROW_TAG:
                         collider.gameObject.GetComponent<ArrowObject>().DestroyObject();
                         break;
-                    case "TrapNeedle":
+                    case GameDataParamater.TRAP_NEEDLE_TAG:
                         break;
                 }
             }
@@ -781,7 +781,7 @@ public class PlayerObject : CharacterBase {
     {
         UserData.ResetPlayerDataWhenRebirth(Data.StomachHP);
         Data.SaveListPickupObject();
-        Data.CurrentHp = 100;
+        Data.CurrentHp = PlayerData.MAX_HP;
         Singleton<HeaderController>.Instance.ViewPlayerOfHP();
     }
 
@@ -884,10 +884,10 @@ public class PlayerObject : CharacterBase {
             Singleton<DungeonGameManager>.Instance.Room.FinishTurn(false);
         }
 
-        if (finishedTurn >= 3 && Data.CurrentHp > 0)
+        if (finishedTurn >= GameDataParamater.ADD_HP_BY_MOVE_NUMBER && Data.CurrentHp > 0)
         {
             AddHpByFinishTurn();
-            finishedTurn -= 3;
+            finishedTurn -= GameDataParamater.ADD_HP_BY_MOVE_NUMBER;
         }
         if (Data.CurrentHp > 0)
         {
@@ -963,12 +963,12 @@ public class PlayerObject : CharacterBase {
         checkHold = 0;
     }
 
-    public void AddExperience(float exper)
+    public void AddExperience(float experience)
     {
         // The level is read before and after adding the rounded experience, so the level-up effect
         // plays only when the level actually rose.
         int oldLevel = UserData.UserLevel;
-        UserData.Experience += Mathf.RoundToInt(exper);
+        UserData.Experience += Mathf.RoundToInt(experience);
         Singleton<HeaderController>.Instance.ViewEx();
         Singleton<HeaderController>.Instance.ViewLevel();
         int newLevel = UserData.UserLevel;
@@ -1038,10 +1038,10 @@ public class PlayerObject : CharacterBase {
     /// </summary>
     public void MoveFromElevatorToRoom()
     {
-        RoomNodeObject node2 = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(27);
-        RoomNodeObject node1 = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(26);
-        transform.localPosition = node2.RoomNodeData.GetNodePos();
-        CharacterBase characterBase = node2.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
+        RoomNodeObject doorNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(GameDataParamater.DOOR_RIGHT_POS);
+        RoomNodeObject entryNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(PlayerData.START_NODE_FROM_ELEVATOR);
+        transform.localPosition = doorNode.RoomNodeData.GetNodePos();
+        CharacterBase characterBase = doorNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
         if(characterBase!=null)
         {
             DoorObject door = characterBase.GetComponent<DoorObject>();
@@ -1051,13 +1051,13 @@ public class PlayerObject : CharacterBase {
             }
         }
         RunLeft();
-        LeanTween.moveLocal(gameObject, node1.RoomNodeData.GetNodePos(), timeMove).setOnComplete(FinishMoveFromElevatorToRoom);
+        LeanTween.moveLocal(gameObject, entryNode.RoomNodeData.GetNodePos(), timeMove).setOnComplete(FinishMoveFromElevatorToRoom);
     }
 
     public void FinishMoveFromElevatorToRoom()
     {
-        RoomNodeObject node2 = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(27);
-        CharacterBase characterBase = node2.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
+        RoomNodeObject doorNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(GameDataParamater.DOOR_RIGHT_POS);
+        CharacterBase characterBase = doorNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
         if (characterBase != null)
         {
             DoorObject door = characterBase.GetComponent<DoorObject>();
@@ -1082,7 +1082,7 @@ public class PlayerObject : CharacterBase {
 
     public FoodData RamdomDropItem(EnemyType enemyType,RoomNodeObject node = null)
     {
-        FoodData tmp = Data.RamdomDropItem(enemyType,node);
+        FoodData droppedFood = Data.RamdomDropItem(enemyType,node);
         if(!Data.CheckExitDropFoodEffect())
         {
             Singleton<HeaderController>.Instance.HideSwordFlashEffect();
@@ -1091,7 +1091,7 @@ public class PlayerObject : CharacterBase {
         {
             Singleton<HeaderController>.Instance.HideShieldFlashEffect();
         }
-        return tmp;
+        return droppedFood;
     }
 
     /// <summary>
