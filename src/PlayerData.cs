@@ -53,9 +53,9 @@ public class PlayerData
 	{
         // Nodes form a grid seven wide with 120 units between cells; node 38 is column 3, row 5,
         // so it sits at StartPos + (360, -600, 0). Rows grow downward, hence the negated Y.
-        var posx = (CurrentNode % 7) * 120;
-        var posY = (CurrentNode / 7) * 120;
-        var pos = RoomController.StartPos + new Vector3(posx , -posY,0);
+        var posX = (CurrentNode % RoomController.ROOM_WIDTH) * 120;
+        var posY = (CurrentNode / RoomController.ROOM_WIDTH) * 120;
+        var pos = RoomController.StartPos + new Vector3(posX , -posY,0);
 		return  pos;
 	}
 
@@ -121,14 +121,14 @@ public class PlayerData
     public float GetAttackDamage(EnemyType type)
     {
         // Bosses from Boss15 upward take no damage while CheckRemainEnemy reports true.
-        if ((int)type >= (int)EnemyType.Boss15 && Singleton<EnemyController>.Instance.CheckRemainEnemy())
+        if (type >= EnemyType.Boss15 && Singleton<EnemyController>.Instance.CheckRemainEnemy())
             return 0f;
         //Sword   
-        SwordData dataSword = GameDataParamater.Swords[(int)UserData.GetUsingSword()];
-        var _level = UserData.GetSwordLevel(dataSword.Type);
-        float damageSword = dataSword.GetDamage(_level, type);
+        SwordData sword = GameDataParamater.Swords[(int)UserData.GetUsingSword()];
+        var swordLevel = UserData.GetSwordLevel(sword.Type);
+        float swordDamage = sword.GetDamage(swordLevel, type);
         //caculate main damage
-        var _damage = GetAttackDamageByLevel() + damageSword;
+        var damage = GetAttackDamageByLevel() + swordDamage;
         //効果時攻撃2倍
         var ratio = 0f;
         if (Ads.X2DamageNumber > 0)
@@ -140,21 +140,21 @@ public class PlayerData
         if (ratio == 0f)
             ratio = 1;
 
-        _damage *= ratio;
+        damage *= ratio;
 
         // Random.Range with ints excludes the upper bound, so the roll is 80..100 and the hit
         // keeps 80% to 100% of its damage.
         var randomPercent = Random.Range(80, 101);
-        _damage = randomPercent * _damage / 100;
+        damage = randomPercent * damage / 100;
 
         //tutorial konna donna damage mo 7
         if (Singleton<DungeonGameManager>.Instance.CheckIsTutorial())
         {
-            if (_damage > 7)
-                _damage = 7;
+            if (damage > 7)
+                damage = 7;
         }
 
-        return _damage;
+        return damage;
     }
 
     /// <summary>
@@ -182,18 +182,18 @@ public class PlayerData
             return 0f;
         }
         //盾のパラ
-        ShieldData dataShield = GameDataParamater.Shield[(int)UserData.GetUsingShield()];
-        var _level = UserData.GetShieldLevel(dataShield.Type);
-        float damageShied = dataShield.GetDefense(_level, type);
+        ShieldData shield = GameDataParamater.Shield[(int)UserData.GetUsingShield()];
+        var shieldLevel = UserData.GetShieldLevel(shield.Type);
+        float shieldDefense = shield.GetDefense(shieldLevel, type);
         //ダメージ軽減
-        float nm = 1f;
+        float divisor = 1f;
         if (Scourer.CheckExitUpDefendEffect())
         {
-            nm = 2f;
+            divisor = 2f;
         }
         // Example: incoming 50, level factor 91, shield 10, bias 2, no scourer: (50*81/100 - 2)/1
         // = 38.5. With the scourer boost active the result is halved, to 19.25.
-        damage = (damage * (GetDefendDamageByLevel() - damageShied) / 100 - dataShield.GetBias()) / nm;
+        damage = (damage * (GetDefendDamageByLevel() - shieldDefense) / 100 - shield.GetBias()) / divisor;
         // Damage never falls below 1, even when the shield outweighs the level factor.
         if (damage < 1)
             damage = 1;
@@ -278,12 +278,12 @@ public class PlayerData
             return data;
         }
         // Types above Dragon drop nothing; BabyEntry is let through despite its index.
-        if ((int)enemyType > (int)EnemyType.Dragon && enemyType != EnemyType.BabyEntry)
+        if (enemyType > EnemyType.Dragon && enemyType != EnemyType.BabyEntry)
             return null;
 
         //パラを見て、ドログアイテムを選ぶ
-        ShieldData dataShield = GameDataParamater.Shield[(int)UserData.GetUsingShield()];
-        SwordData dataSword = GameDataParamater.Swords[(int)UserData.GetUsingSword()];
+        ShieldData shield = GameDataParamater.Shield[(int)UserData.GetUsingShield()];
+        SwordData sword = GameDataParamater.Swords[(int)UserData.GetUsingSword()];
         int x2FoodRatio = 0;
         int x2Rare = 0;
         bool isSuccessDrop = false;
@@ -330,7 +330,7 @@ public class PlayerData
         }
 
         // The drop is rolled against the shield's table, using the shield's own level.
-        var foodData = dataShield.GetDropFood(enemyType, UserData.GetShieldLevel(dataShield.Type), dataSword, x2FoodRatio,x2Rare, isSuccessDrop);
+        var foodData = shield.GetDropFood(enemyType, UserData.GetShieldLevel(shield.Type), sword, x2FoodRatio,x2Rare, isSuccessDrop);
         return foodData;
     }
     /// <summary>
@@ -338,38 +338,35 @@ public class PlayerData
     /// </summary>
     public float GetAttackDamageByLevel()
     {
-        var UserLevel = UserData.UserLevel;
-        // basicDamage is not used; the bonus is simply twice the user level.
-        var basicDamage = (float)(int)EnemyAttack.USER_LEVEL_ATTACK;
-        return UserLevel * 2;
+        return UserData.UserLevel * (int)EnemyAttack.USER_LEVEL_ATTACK;
     }
     public int GetDamageByLevel(int currentLevel)
     {
-        float x1 = 0f;
+        float factor = 0f;
         // Piecewise: level 1 gives factor 0, level 2 gives 1.2, level 29 gives 6.6, and level 30
         // gives 6.6 + 0.3 = 6.9, so the curve continues smoothly at the boundary.
         if (currentLevel >= 30)
         {
-            x1 = 6.6f + (currentLevel - 29) * 0.3f;
+            factor = 6.6f + (currentLevel - 29) * 0.3f;
         }
         else if (currentLevel > 1)
         {
-            x1 = 1 + (currentLevel - 1) * 0.2f;
+            factor = 1 + (currentLevel - 1) * 0.2f;
         }
-        return Mathf.RoundToInt((float)(int)EnemyAttack.USER_LEVEL_ATTACK * x1);
+        return Mathf.RoundToInt((int)EnemyAttack.USER_LEVEL_ATTACK * factor);
     }
     /// <summary>
     /// UserLevelアップ時挙げる合計のダメージ減らすp
     /// </summary>
     public float GetDefendDamageByLevel()
     {
-        var UserLevel = UserData.UserLevel;
+        var userLevel = UserData.UserLevel;
         /// HP -= (HP * MAX( (N - A), 0) / 100 - adjust)
         /// Nはプレイヤーレベルごとの固定値
         var value = 100f;
         // Each level takes its own rate. Level 5 gives 100*0.97^5 ≈ 85.9, level 9 ≈ 76.0 and level
         // 10 gives 76.0*0.98 ≈ 74.5.
-        for (int index = 1; index <= UserLevel; index++)
+        for (int index = 1; index <= userLevel; index++)
         {
             if (index < 10)
             {
@@ -411,11 +408,11 @@ public class PlayerData
     /// </summary>
     public void AddPickupObject(PickupObjectData data)
     {
-        var _newData = new PickupObjectData(data);
+        var copy = new PickupObjectData(data);
         // The item is silently dropped once the list reaches UnlockPickupCollection. The list
         // stores a copy of the item, not the caller's instance.
         if(ListPickupObjectData.Count < UserData.UnlockPickupCollection)
-            ListPickupObjectData.Add(_newData);
+            ListPickupObjectData.Add(copy);
         
     }
     /// <summary>
@@ -458,10 +455,10 @@ public class PlayerData
         var level = UserData.GetSwordLevel(UserData.GetUsingSword());
         // Double-strike chance in percent: 5 at sword level 1, plus 1 for each level above. Below
         // 20 HP the base rises to 30.
-        var number = 5 + (level - 1);
+        var doubleAttackPercent = 5 + (level - 1);
         if (CurrentHp < 20)
-            number = 30 + (level -1);
-        if (Random.Range(0,100) < number)
+            doubleAttackPercent = 30 + (level -1);
+        if (Random.Range(0,100) < doubleAttackPercent)
         {
             return 2;
         }
@@ -497,26 +494,26 @@ public class PlayerData
 
     public void SaveListPickupObject()
     {
-        List<string> lstObj = new List<string>();
+        List<string> savedPickups = new List<string>();
         for (int i = 0; i < ListPickupObjectData.Count; i++)
         {
-            lstObj.Add(ListPickupObjectData[i].ConvertDataToString());
+            savedPickups.Add(ListPickupObjectData[i].ConvertDataToString());
         }
-        UserData.PickupObjectList = lstObj.ToArray();
+        UserData.PickupObjectList = savedPickups.ToArray();
     }
 
     public void GetListPickupObject()
     {
-        var arrayData = UserData.PickupObjectList;
+        var savedPickups = UserData.PickupObjectList;
         ListPickupObjectData = new List<PickupObjectData>();
         // An empty saved array leaves an empty list; each entry is rebuilt through
         // SetPickupObjectFromString.
-        if (arrayData.Length > 0)
+        if (savedPickups.Length > 0)
         {
-            for (int i = 0; i < arrayData.Length; i++)
+            for (int i = 0; i < savedPickups.Length; i++)
             {
                 var pickup = new PickupObjectData();
-                pickup.SetPickupObjectFromString(arrayData[i]);
+                pickup.SetPickupObjectFromString(savedPickups[i]);
                 ListPickupObjectData.Add(pickup);
             }
         }
@@ -594,18 +591,18 @@ public class PlayerData
     /// </summary>
     public void ReduceHPByChangeRoomOrFloor()
     {
-        var reduceDamage = 0f;
-        var reduce = GetReduceStomackByChangeRoom();
+        var shortfall = 0f;
+        var stomachCost = GetReduceStomackByChangeRoom();
         // Hunger is taken from the stomach first and any shortfall comes out of health. Example:
         // stomach 2 with a cost of 5 empties the stomach and removes 3 HP.
-        if (StomachHP < reduce)
+        if (StomachHP < stomachCost)
         {
-            reduceDamage = reduce - StomachHP;
+            shortfall = stomachCost - StomachHP;
             AddStomachHP(-1f * StomachHP);
-            AddGaugeHP(-1f * reduceDamage);
+            AddGaugeHP(-1f * shortfall);
         }
         else
-            AddStomachHP(-1f * reduce);
+            AddStomachHP(-1f * stomachCost);
     }
 
     /// <summary>
@@ -625,9 +622,8 @@ public class PlayerData
     {
         var currentFloor = UserData.CurrentFloor;
         // Integer division: floors 1–9 cost 3, floors 10–18 cost 4, and so on.
-        var n1 = (currentFloor - 1) / 9;
-        int n2 = 3 + n1;
-        return n2;
+        var floorBand = (currentFloor - 1) / 9;
+        return GameDataParamater.REDUCE_STOMACH_BY_CHANGE_ROOM + floorBand;
     }
     #endregion
 }
