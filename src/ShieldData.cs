@@ -29,7 +29,7 @@ public class ShieldData {
     /// <summary>
     /// The bias parameter is an int but is stored in a float field.
     /// </summary>
-    public ShieldData (int id, ShieldType type, float defense, float rera, float superRera, List<EnemyType> listEnemy,int ruby,string name, List<ShieldLevelUp> sheildLevel, int bias, int unlockFloor, int diamon=0)
+    public ShieldData (int id, ShieldType type, float defense, float rera, float superRera, List<EnemyType> listEnemy,int ruby,string name, List<ShieldLevelUp> shieldLevel, int bias, int unlockFloor, int diamon=0)
 	{
         ShieldID = id;
         Name = name;
@@ -40,7 +40,7 @@ public class ShieldData {
 		EffectEnemyList = listEnemy;
         RubyUp = ruby;
         Name = name;
-        ListLevel = sheildLevel;
+        ListLevel = shieldLevel;
         Bias = bias;
         UnlockFloor = unlockFloor;
         DiamonUnlock = diamon;
@@ -51,11 +51,11 @@ public class ShieldData {
 	/// </summary>
 	/// <returns>The drop food.</returns>
 	/// <param name="type">Type.</param>
-	/// <param name="sheildLv">Sheild lv.</param>
+	/// <param name="shieldLv">Shield lv.</param>
 	/// param name="x2Rare">レア倍数</param>
-    public FoodData GetDropFood(EnemyType type,int sheildLv,SwordData sword,int x2FoodRatio = 1, int x2Rare = 1, bool isSuccessDrop = false)
+    public FoodData GetDropFood(EnemyType type,int shieldLv,SwordData sword,int x2FoodRatio = 1, int x2Rare = 1, bool isSuccessDrop = false)
     {
-        if ((int)type > (int)EnemyType.Dragon && type != EnemyType.BabyEntry)
+        if (type > EnemyType.Dragon && type != EnemyType.BabyEntry)
             return null;
 
         // Sword bonus is added before the boost multiplier. A guaranteed drop replaces the value
@@ -75,9 +75,9 @@ public class ShieldData {
         var reraRatio = ReraRatio;
         if (Type != ShieldType.None)
         {
-            // ListLevel is indexed from level 1, so sheildLv must be at least 1. The starting shield (None) skips
+            // ListLevel is indexed from level 1, so shieldLv must be at least 1. The starting shield (None) skips
             // both the level and the enemy bonus.
-            reraRatio = reraRatio * ListLevel[sheildLv -1].AddReraRatio;
+            reraRatio = reraRatio * ListLevel[shieldLv -1].AddReraRatio;
 
             //散布エネミーの場合え
             if(CheckIsEffectEnemy(type))
@@ -86,51 +86,51 @@ public class ShieldData {
             }
         }
         // Rounding happens before x2Rare: a ratio of 2.5 rounds to 2, then doubled gives 4.
-        // _normal can go negative when rera and super exceed 100.
-        var rera = Mathf.RoundToInt(reraRatio) * x2Rare;
-        var _super = (int)SuperReraRatio;
-        var _normal = 100 - _super - rera;
+        // normalPercent can go negative when rarePercent and superRarePercent exceed 100.
+        var rarePercent = Mathf.RoundToInt(reraRatio) * x2Rare;
+        var superRarePercent = (int)SuperReraRatio;
+        var normalPercent = 100 - superRarePercent - rarePercent;
         //　乱術
-        FoodType typeFood = FoodType.None;
+        FoodType foodType = FoodType.None;
 
         if (type == EnemyType.BabyEntry)
         {
             //腕坊
-            typeFood = FoodType.Normal;
+            foodType = FoodType.Normal;
         }
         else
         {
-            int ramdom = Random.Range(0, 100);
+            int roll = Random.Range(0, 100);
             //normal
-            if (ramdom < _normal)
+            if (roll < normalPercent)
             {
-                typeFood = FoodType.Normal;
+                foodType = FoodType.Normal;
             }
-            else if (ramdom < (_normal + rera) && ramdom >= _normal)
+            else if (roll < (normalPercent + rarePercent) && roll >= normalPercent)
             {
                 //rare
-                typeFood = FoodType.Rare;
+                foodType = FoodType.Rare;
             }
-            else if(ramdom >= (_normal + rera) && ramdom < (_normal + rera + _super))
+            else if(roll >= (normalPercent + rarePercent) && roll < (normalPercent + rarePercent + superRarePercent))
             {
-                typeFood = FoodType.SuperRare;
+                foodType = FoodType.SuperRare;
             }
         }
 
-        if (typeFood != FoodType.None)
+        if (foodType != FoodType.None)
         {
-            FoodData foodData = GameDataParamater.ListFoodData[(int)type][(int)typeFood];
-            int nmFood = (int)typeFood;
+            FoodData foodData = GameDataParamater.ListFoodData[(int)type][(int)foodType];
+            int foodTier = (int)foodType;
             if (foodData != null)
             {
                 // If the rolled tier cannot drop, it falls back to lower tiers down to index 0,
                 // and gives null when none can drop.
                 while (!foodData.CheckCanDropItem())
                 {
-                    nmFood--;
-                    if (nmFood >= 0)
+                    foodTier--;
+                    if (foodTier >= 0)
                     {
-                        foodData = GameDataParamater.ListFoodData[(int)type][nmFood];
+                        foodData = GameDataParamater.ListFoodData[(int)type][foodTier];
                     }
                     else
                     {
