@@ -740,7 +740,7 @@ public class GameDataParamater
 
         // Type 0 never uses its stored text. It is rebuilt so the player sees the actual ruby
         // amount passed in, formatted by MessageData.
-        if ((int)type == 0)
+        if (type == AdsType.AdsRuby)
         {
             var message = MessageData.ConvertToJapaneseFormat(ruby.ToString());
             result = "水晶を覗き込んだ！\nルビー" + message + "個がもらえる！\n動画広告を見ますか？";
@@ -783,7 +783,7 @@ public class GameDataParamater
     /// </summary>
     public static int ConvertRubyToDiamon(int ruby)
     {
-        return (int)Mathf.CeilToInt(ruby / 10.0f);
+        return Mathf.CeilToInt(ruby / 10.0f);
     }
 
     /// <summary>
@@ -793,12 +793,12 @@ public class GameDataParamater
     /// </summary>
     public static int GetNotEnoughDiamon(int ruby)
     {
-        var result = ruby - UserData.Ruby;
-        if (result < 0)
+        var shortfall = ruby - UserData.Ruby;
+        if (shortfall < 0)
         {
             return 0;
         }
-        return (int)Mathf.CeilToInt(result / 10.0f);
+        return Mathf.CeilToInt(shortfall / 10.0f);
     }
 
     /// <summary>
@@ -857,10 +857,10 @@ public class GameDataParamater
 
         // The shortfall must be computed before UserData.Ruby is reduced. Otherwise the later
         // diamond charge would be based on the already reduced balance.
-        var diferent = ruby - UserData.Ruby;
-        if (diferent < 0)
+        var shortfall = ruby - UserData.Ruby;
+        if (shortfall < 0)
         {
-            diferent = 0;
+            shortfall = 0;
         }
 
         // The subtraction can go negative when diamonds cover part of the price. The clamp keeps
@@ -873,7 +873,7 @@ public class GameDataParamater
         }
         // Rounding up means a partial 10-ruby block still costs a whole diamond. A shortfall of 25
         // costs 3 diamonds, and the 5 rubies of the change are not refunded.
-        UserData.Diamon -= (int)Mathf.CeilToInt(diferent / 10.0f);
+        UserData.Diamon -= Mathf.CeilToInt(shortfall / 10.0f);
         if (UserData.Diamon < 0)
         {
             UserData.Diamon = 0;
@@ -890,20 +890,20 @@ public class GameDataParamater
     /// </summary>
     public static int ChangeRubyToDiamonForRebirth(int ruby)
     {
-        var diamon = (int)Mathf.CeilToInt(ruby * 0.0025f);
+        var diamon = Mathf.CeilToInt(ruby * 0.0025f);
         diamon += (UserData.CurrentFloor - 1) / 9;
         diamon += UserData.UserLevel / 10;
         // The floor of 1 means rebirth is never free, even with 0 rubies on floor 1 at a low
         // level.
-        if (diamon < 1)
+        if (diamon < MIN_DIAMON_REBIRTH)
         {
-            diamon = 1;
+            diamon = MIN_DIAMON_REBIRTH;
         }
 
         // The ceiling of 10 caps the price no matter how many rubies, floors or levels feed in.
-        if (diamon > 10)
+        if (diamon > MAX_DIAMON_REBIRTH)
         {
-            diamon = 10;
+            diamon = MAX_DIAMON_REBIRTH;
         }
         return diamon;
     }
