@@ -62,7 +62,7 @@ public class UserData
     public static int currentFloor;
     private static int experience = 0;
     // Number of each enemy killed
-    public static int[] KilledEnemy = new int[35];
+    public static int[] KilledEnemy = new int[GameDataParamater.ENEMY_TYPE_NUMBER];
     public static List<RecipeData> ReceipeData = new List<RecipeData>();
 
     public static int Ruby
@@ -161,16 +161,16 @@ public class UserData
         // ExperRange 10, that is 20 to reach level 2, 60 to reach level 3, and 300+100 to reach
         // level 6.
         int level = 1;
-        int exAfter = 2;
-        int after = (exAfter * level) * GameDataParamater.ExperRange + GetAddExByLevel(exAfter);
+        int nextLevel = 2;
+        int nextThreshold = (nextLevel * level) * GameDataParamater.ExperRange + GetAddExByLevel(nextLevel);
 
         // Reads through the Experience getter, so an unloaded value is fetched from PlayerPrefs
         // first.
-        while (Experience >= after)
+        while (Experience >= nextThreshold)
         {
             level++;
-            exAfter++;
-            after = (exAfter * level) * GameDataParamater.ExperRange + GetAddExByLevel(exAfter);
+            nextLevel++;
+            nextThreshold = (nextLevel * level) * GameDataParamater.ExperRange + GetAddExByLevel(nextLevel);
         }
         userLevel = level;
     }
@@ -185,8 +185,8 @@ public class UserData
         int value = 0;
         // Groups levels in bands of five: 1 to 5 give 0, 6 to 10 give 100, 11 to 15 give 300, and
         // so on. Level 51 and above fall to the default of 6000.
-        int index = ((level - 1) / 5);
-        switch (index)
+        int band = ((level - 1) / 5);
+        switch (band)
         {
             case 0:
                 value = 0;
@@ -232,10 +232,10 @@ public class UserData
     {
         // Refreshes userLevel first so the bar uses bounds that match the current experience.
         GetUserLevel();
-        int lvUp = userLevel + 1;
+        int nextLevel = userLevel + 1;
         // The threshold for the next level. It uses the same formula as GetUserLevel, so progress
         // runs 0 to 99 within a level.
-        int after = lvUp * userLevel * GameDataParamater.ExperRange + GetAddExByLevel(lvUp);
+        int after = nextLevel * userLevel * GameDataParamater.ExperRange + GetAddExByLevel(nextLevel);
         // The threshold already passed. For level 1 this is 0.
         int before = userLevel * (userLevel - 1) * GameDataParamater.ExperRange + GetAddExByLevel(userLevel);
         // Example: with ExperRange 10 at level 2 the bounds are 20 and 60, so 40 experience gives
@@ -532,12 +532,12 @@ public class UserData
     {
         // Each stored string is parsed by RecipeData. Duplicates in storage are dropped by
         // AddReceipeDataToList.
-        string[] array = PlayerPrefsX.GetStringArray(USER_RECIPE);
-        for (int i = 0; i < array.Length; i++)
+        string[] savedRecipes = PlayerPrefsX.GetStringArray(USER_RECIPE);
+        for (int i = 0; i < savedRecipes.Length; i++)
         {
-            RecipeData rData = new RecipeData();
-            rData.SetRecipeDataFromString(array[i]);
-            AddReceipeDataToList(rData);
+            RecipeData recipe = new RecipeData();
+            recipe.SetRecipeDataFromString(savedRecipes[i]);
+            AddReceipeDataToList(recipe);
         }
     }
     /// <summary>
@@ -574,12 +574,12 @@ public class UserData
     public static void SaveUserRecipe()
     {
         // Rewrites the whole list each time, so the saved array always mirrors ReceipeData.
-        List<string> listData = new List<string>();
+        List<string> savedRecipes = new List<string>();
         for (int i = 0; i < ReceipeData.Count; i++)
         {
-            listData.Add(ReceipeData[i].ConvertDataToString());
+            savedRecipes.Add(ReceipeData[i].ConvertDataToString());
         }
-        PlayerPrefsX.SetStringArray(USER_RECIPE, listData.ToArray());
+        PlayerPrefsX.SetStringArray(USER_RECIPE, savedRecipes.ToArray());
     }
 
     public static float SaveHp
@@ -589,7 +589,7 @@ public class UserData
             if (!PlayerPrefs.HasKey(SAVE_HP))
             {
                 // An unsaved game starts at full HP of 100.
-                return 100;
+                return PlayerData.MAX_HP;
             }
             return PlayerPrefs.GetFloat(SAVE_HP);
         }
@@ -605,7 +605,7 @@ public class UserData
             if (!PlayerPrefs.HasKey(SAVE_STOMACH_HP))
             {
                 // Stomach also defaults to 100 until saved.
-                return 100;
+                return PlayerData.MAX_STOMACH;
             }
             return PlayerPrefs.GetFloat(SAVE_STOMACH_HP);
         }
@@ -714,7 +714,7 @@ public class UserData
     {
         // Order matters: SaveHp is written before SaveStomachHp copies it, so both end at 100.
         CurrentFloor = 1;
-        SaveHp = 100;
+        SaveHp = PlayerData.MAX_HP;
         SaveStomachHp = SaveHp;
         SaveUserRecipe();
         // Zeroes experience both in memory and in PlayerPrefs, and the level follows.
@@ -729,7 +729,7 @@ public class UserData
     /// </summary>
     public static void ResetPlayerDataWhenRebirth(float currentStomach)
     {
-        SaveHp = 100;
+        SaveHp = PlayerData.MAX_HP;
         SaveStomachHp = currentStomach;
         SaveUserRecipe();
         SaveUserRecipe();
@@ -787,23 +787,23 @@ public class UserData
 
 
 
-    public static void SetNewFood(EnemyType Enemy, FoodType food)
+    public static void SetNewFood(EnemyType enemy, FoodType food)
     {
         // Sets the global new-food flag along with the per-recipe flag.
         IsNewFood = 1;
         // Key is the prefix, "_", then the enemy and food values joined without a separator.
-        string key = IS_NEW_FOOD + "_" + ((int)Enemy).ToString() + ((int)food).ToString();
+        string key = IS_NEW_FOOD + "_" + ((int)enemy).ToString() + ((int)food).ToString();
         PlayerPrefs.SetInt(key, 1);
     }
 
-    public static int GetIsNewFood(EnemyType Enemy, FoodType food)
+    public static int GetIsNewFood(EnemyType enemy, FoodType food)
     {
-        string key = IS_NEW_FOOD + "_" + ((int)Enemy).ToString() + ((int)food).ToString();
+        string key = IS_NEW_FOOD + "_" + ((int)enemy).ToString() + ((int)food).ToString();
         return PlayerPrefs.GetInt(key);
     }
-    public static void ResetNewFood(EnemyType Enemy, FoodType food)
+    public static void ResetNewFood(EnemyType enemy, FoodType food)
     {
-        string key = IS_NEW_FOOD + "_" + ((int)Enemy).ToString() + ((int)food).ToString();
+        string key = IS_NEW_FOOD + "_" + ((int)enemy).ToString() + ((int)food).ToString();
         PlayerPrefs.SetInt(key, 0);
     }
 
