@@ -63,19 +63,19 @@ public class PlayerUsingItem : MonoBehaviour {
 			break;
 		case TreasureBoxType.Scourer01:
 			Singleton<SoundManager>.Instance.PlaySE(SoundName.SCOURER_SOUND);
-			AddTawashiEffect(2);
+			AddScourerItemEffect(2);
 			break;
 		case TreasureBoxType.Scourer02:
 			Singleton<SoundManager>.Instance.PlaySE(SoundName.SCOURER_SOUND);
-			AddTawashiEffect(3);
+			AddScourerItemEffect(3);
 			break;
 		case TreasureBoxType.Scourer03:
 			Singleton<SoundManager>.Instance.PlaySE(SoundName.SCOURER_SOUND);
-			AddTawashiEffect(5);
+			AddScourerItemEffect(5);
 			break;
 		case TreasureBoxType.Swing:
 			Singleton<SoundManager>.Instance.PlaySE(SoundName.SWING_SOUND);
-			Singleton<DungeonGameManager>.Instance.Room.Data.ReduceLineMoveNumber(-3);
+			Singleton<DungeonGameManager>.Instance.Room.Data.ReduceLineMoveNumber(-GameDataParamater.SWING_EFFECT);
 			break;
 		}
 	}
@@ -83,7 +83,7 @@ public class PlayerUsingItem : MonoBehaviour {
 		Singleton<HeaderController>.Instance.ShowSwrodFlashEffect();
 		Player.Data.AddStoneEffect(add);
 	}
-	public void AddTawashiEffect(int add){
+	public void AddScourerItemEffect(int add){
 		Singleton<HeaderController>.Instance.ShowShieldFlashEffect();
 		Player.Data.AddScourerEffect(add);
 	}
@@ -96,7 +96,6 @@ public class PlayerUsingItem : MonoBehaviour {
 	/// reports a new entry, and the room clear check runs either way.
 	/// </summary>
 	public void UnlockFoodByRecipe(BossFoodType bossFood){
-		int enemyNumberKilled=UserData.GetEnemyKilledNumber(bossFood.Enemy);
 		FoodData data=new FoodData(GameDataParamater.ListFoodData[(int)bossFood.Enemy][(int)bossFood.Food]);
 		if(UserData.AddReceipeDataToList(new RecipeData(bossFood.Enemy,bossFood.Food))){
 			UserData.IsNewFood=1;
@@ -111,8 +110,8 @@ public class PlayerUsingItem : MonoBehaviour {
 	/// </summary>
 	public void AddTreasureBoxToBag(TreasureData data){
 		if(Player.Data.CheckPickUpFood()){
-			PickupObjectData objData=new PickupObjectData(data);
-			Player.Data.AddPickupObject(objData);
+			PickupObjectData pickupData=new PickupObjectData(data);
+			Player.Data.AddPickupObject(pickupData);
 			Singleton<HeaderController>.Instance.AddPickUpAnimation(data.GetTreasureItem());
 		}
 	}
