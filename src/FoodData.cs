@@ -65,20 +65,20 @@ public class FoodData
     /// </summary>
     public bool CheckCanDropItem()
     {
-        var number = 0;
+        var killedNumber = 0;
         if (Type == FoodType.Normal)
         {
-            number = UserData.GetEnemyKilledNumber(EnemyType);
+            killedNumber = UserData.GetEnemyKilledNumber(EnemyType);
         }
         else
         {
             var userRecipe = UserData.GetUserRecipe(EnemyType, Type);
             if (userRecipe != null)
             {
-                number = userRecipe.KilledNumber;
+                killedNumber = userRecipe.KilledNumber;
             }
         }
-        if (number < UnlockNumber)
+        if (killedNumber < UnlockNumber)
         {
             return false;
         }

@@ -61,8 +61,8 @@ public class FoodObject : CharacterBase {
 	{
 		// A copy is stored, so later changes to this pooled object's Data cannot reach the bag
 		// entry.
-		FoodData buffFood=new FoodData(Data);
-		PickupObjectData pickupData = new PickupObjectData (buffFood);
+		FoodData foodCopy=new FoodData(Data);
+		PickupObjectData pickupData = new PickupObjectData (foodCopy);
 		Singleton<DungeonGameManager>.Instance.Player.Data.AddPickupObject (pickupData);
 		DestroyFoodObject ();
 	}

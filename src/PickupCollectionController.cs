@@ -38,12 +38,12 @@ public class PickupCollectionController : Singleton<PickupCollectionController>
                 ListPickupCollect.Add(item.GetComponent<PickupCollectionObject>());
             }
             item.transform.localScale = Vector3.one;
-            PickupObjectData pData = Singleton<DungeonGameManager>.Instance.Player.Data.GetPickupObjectByIndex(i);
+            PickupObjectData pickupData = Singleton<DungeonGameManager>.Instance.Player.Data.GetPickupObjectByIndex(i);
             // Slots at or beyond the unlocked count show no item even if player data has one. The
             // first locked slot becomes the one offered for unlock.
             if (UserData.UnlockPickupCollection <= i)
             {
-                pData = null;
+                pickupData = null;
                 if (UserData.UnlockPickupCollection == i)
                 {
                     CurrentShowUnlockObj = item.GetComponent<PickupCollectionObject>(); 
@@ -62,7 +62,7 @@ public class PickupCollectionController : Singleton<PickupCollectionController>
             {
                 rubyUnlock = (i - 15)*40 + 80;
             }
-            item.GetComponent<PickupCollectionObject>().InitPickupCollectionObject(i, rubyUnlock, pData, diamon);
+            item.GetComponent<PickupCollectionObject>().InitPickupCollectionObject(i, rubyUnlock, pickupData, diamon);
             item.name = i.ToString("00") + "_FoodCollection";
         }
     }

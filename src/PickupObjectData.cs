@@ -78,11 +78,11 @@ public class PickupObjectData
         // was.
         if(int.Parse(split[0]) == ((int)PickupObjectType.Food)){
             Type = PickupObjectType.Food;
-            int type = int.Parse(split[1]);
+            int enemyType = int.Parse(split[1]);
             int foodType = int.Parse(split[2]);
             // The stored indexes pick a template from the game data table, and a new FoodData is
             // built from that entry. An index outside the table throws.
-            Food = new FoodData(GameDataParamater.ListFoodData[type][foodType]);
+            Food = new FoodData(GameDataParamater.ListFoodData[enemyType][foodType]);
         }else if(int.Parse(split[0]) == ((int)PickupObjectType.TreasureBox)){
             Type = PickupObjectType.TreasureBox;
             int treasureType = int.Parse(split[1]);

@@ -21,8 +21,7 @@ public class RecipeData  {
     {
         // Stored as "enemy:food:kills" using the enum ints; SetRecipeDataFromString reads the same
         // order.
-        var str = ((int)Enemy).ToString() + ":" + ((int)Food).ToString() + ":" + KilledNumber.ToString();
-        return str;
+        return ((int)Enemy).ToString() + ":" + ((int)Food).ToString() + ":" + KilledNumber.ToString();
     }
     /// <summary>
     /// Đẩu câu thành các dữ liệu
@@ -31,10 +30,10 @@ public class RecipeData  {
     public void SetRecipeDataFromString(string recipe)
     {
         // Expects exactly three integer fields; any other input throws.
-        var strReceipt = recipe.Split(new char[] { ':' });
-        Enemy = (EnemyType)(int.Parse(strReceipt[0]));
-        Food = (FoodType)(int.Parse(strReceipt[1]));
-        KilledNumber = (int.Parse(strReceipt[2]));
+        var fields = recipe.Split(new char[] { ':' });
+        Enemy = (EnemyType)(int.Parse(fields[0]));
+        Food = (FoodType)(int.Parse(fields[1]));
+        KilledNumber = (int.Parse(fields[2]));
     }
 
     public void setKilledNumber(int kill)

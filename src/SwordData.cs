@@ -61,8 +61,7 @@ public class SwordData
     /// <returns></returns>
     public FoodType GetFoodByRatio(int ratio)
     {
-        FoodType foodType = FoodType.Normal;
-        return foodType;
+        return FoodType.Normal;
 
     }
 
