@@ -231,11 +231,11 @@ public class PlayerObject : CharacterBase {
         // The whole attack is spread over ATTACK_TIME, so each leg gets a share: 3 hits give 0.075
         // / 3 = 0.025 s per leg.
         attackTimeMove = ATTACK_TIME / numberAttack;
-        CharacterBase characterBase = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
-        if (characterBase != null)
+        CharacterBase enemyChar = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
+        if (enemyChar != null)
         {
             // An enemy that fails CheckCanAttackDemoBox gets a single hit at full leg time.
-            if (!characterBase.gameObject.GetComponent<EnemyObject>().CheckCanAttackDemoBox())
+            if (!enemyChar.gameObject.GetComponent<EnemyObject>().CheckCanAttackDemoBox())
             {
                 numberAttack = 1;
                 attackTimeMove = ATTACK_TIME;
@@ -269,10 +269,10 @@ public class PlayerObject : CharacterBase {
         Vector3 addPos = RoomController.GetAddPosForAttack(Data.CurrentNode - attackNode.RoomNodeData.NodeID);
         nodePos += addPos;
         LeanTween.moveLocal(gameObject, nodePos, attackTimeMove).setOnComplete(FinishMoveToEnemy);
-        CharacterBase characterBase = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
-        if (characterBase != null)
+        CharacterBase enemyChar = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
+        if (enemyChar != null)
         {
-            float damage = Data.GetAttackDamage(characterBase.GetComponent<EnemyObject>().Data.Type);
+            float damage = Data.GetAttackDamage(enemyChar.GetComponent<EnemyObject>().Data.Type);
             // UsingDamageEffect runs once per hit outside the tutorial. In the tutorial
             // numberAttack drops to 1 here, which also ends the MoveBackPos loop after this hit.
             if (Singleton<DungeonGameManager>.Instance.Tutorial == TutorialStep.None)
@@ -283,7 +283,7 @@ public class PlayerObject : CharacterBase {
             {
                 numberAttack = 1;
             }
-            characterBase.gameObject.GetComponent<EnemyObject>().ShowGaugeForAttack(damage, numberAttack);
+            enemyChar.gameObject.GetComponent<EnemyObject>().ShowGaugeForAttack(damage, numberAttack);
         }
     }
 
@@ -301,11 +301,11 @@ public class PlayerObject : CharacterBase {
     {
         Vector3 homePos = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(Data.CurrentNode).RoomNodeData.GetNodePos();
         LeanTween.moveLocal(gameObject, homePos, attackTimeMove).setOnComplete(MoveBackPos);
-        CharacterBase characterBase = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
-        if (characterBase != null)
+        CharacterBase enemyChar = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
+        if (enemyChar != null)
         {
             PlayAttackSound();
-            characterBase.gameObject.GetComponent<EnemyObject>().ShowAnimationBeAttack(Data.GetAttackDamage(characterBase.GetComponent<EnemyObject>().Data.Type));
+            enemyChar.gameObject.GetComponent<EnemyObject>().ShowAnimationBeAttack(Data.GetAttackDamage(enemyChar.GetComponent<EnemyObject>().Data.Type));
         }
         else
         {
@@ -331,10 +331,10 @@ public class PlayerObject : CharacterBase {
     {
         Vector3 homePos = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(Data.CurrentNode).RoomNodeData.GetNodePos();
         LeanTween.moveLocal(gameObject, homePos, attackTimeMove).setOnComplete(MoveBackPosFromTreasureBox);
-        CharacterBase characterBase = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.TreasureBox);
-        if (characterBase != null)
+        CharacterBase treasureChar = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.TreasureBox);
+        if (treasureChar != null)
         {
-            characterBase.gameObject.GetComponent<TreasureBoxObject>().ShowAnimationBox();
+            treasureChar.gameObject.GetComponent<TreasureBoxObject>().ShowAnimationBox();
         }
     }
     /// <summary>
@@ -1041,10 +1041,10 @@ public class PlayerObject : CharacterBase {
         RoomNodeObject doorNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(GameDataParamater.DOOR_RIGHT_POS);
         RoomNodeObject entryNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(PlayerData.START_NODE_FROM_ELEVATOR);
         transform.localPosition = doorNode.RoomNodeData.GetNodePos();
-        CharacterBase characterBase = doorNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
-        if(characterBase!=null)
+        CharacterBase doorChar = doorNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
+        if(doorChar!=null)
         {
-            DoorObject door = characterBase.GetComponent<DoorObject>();
+            DoorObject door = doorChar.GetComponent<DoorObject>();
             if(door.Data.Type == DoorType.Elevator)
             {
                 door.OpenElevatorDoor();
@@ -1057,10 +1057,10 @@ public class PlayerObject : CharacterBase {
     public void FinishMoveFromElevatorToRoom()
     {
         RoomNodeObject doorNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(GameDataParamater.DOOR_RIGHT_POS);
-        CharacterBase characterBase = doorNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
-        if (characterBase != null)
+        CharacterBase doorChar = doorNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
+        if (doorChar != null)
         {
-            DoorObject door = characterBase.GetComponent<DoorObject>();
+            DoorObject door = doorChar.GetComponent<DoorObject>();
             if (door.Data.Type == DoorType.Elevator)
             {
                 door.CloseElevatorDoor();
