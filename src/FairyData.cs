@@ -12,7 +12,7 @@ public class FairyData
 	public int DiamonUnlock;
 	public System.Collections.Generic.List<FairyLevelUp> ListLevel = new System.Collections.Generic.List<FairyLevelUp>();
 
-	public FairyData(int id ,FairyType type, string name, int recovery, int unlockRuby, System.Collections.Generic.List<FairyLevelUp> level,int unlock, int diamon = 0)
+	public FairyData(int id ,FairyType type, string name, int recovery, int unlockRuby, System.Collections.Generic.List<FairyLevelUp> level,int unlockFloor, int diamon = 0)
 	{
 		this.FairyID = id;
 		this.Type = type;
@@ -21,7 +21,7 @@ public class FairyData
 		this.UnlockRuby = unlockRuby;
 		// The list is stored as given, not copied, so the caller's later changes show here.
 		this.ListLevel = level;
-		UnlockFloor = unlock;
+		UnlockFloor = unlockFloor;
 		DiamonUnlock = diamon;
 	}
 
@@ -31,8 +31,7 @@ public class FairyData
 	/// </summary>
 	public int GetRecoveryHP(int nextLevel)
 	{
-		int newRecoveryHP = RecoveryHP + ListLevel[nextLevel].AddHp;
-		return newRecoveryHP;
+		return RecoveryHP + ListLevel[nextLevel].AddHp;
 	}
 }
 
