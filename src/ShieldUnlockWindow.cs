@@ -94,9 +94,8 @@ public class ShieldUnlockObject : MonoBehaviour
             
             ShieldImg.sprite = ResourcesManager.Instance.Shields[(int)ShieldData.Type];
         }
-        ShieldType usingShieldType = UserData.GetUsingShield();
-        var attackPlayer = GetPlayerDefendByShieldType(Type);
-        AddDefendText.text    = Mathf.RoundToInt(attackPlayer).ToString();
+        var defense = GetPlayerDefendByShieldType(Type);
+        AddDefendText.text    = Mathf.RoundToInt(defense).ToString();
         // This runs for every state, including owned and floor-locked shields, so the cost sprite
         // always matches the current ShieldData.
         InitCostForUnlock();
@@ -106,12 +105,12 @@ public class ShieldUnlockObject : MonoBehaviour
     /// Index 1 means the shield is equipped and index 0 means it is not. The same index picks the
     /// equip button sprite, so EquipmentSprite must hold at least two entries.
     /// </summary>
-    public void SetViewForUseShield(int equipqmentIndex)
+    public void SetViewForUseShield(int equipmentIndex)
     {
         EquipmentBtn.gameObject.SetActive(true);
         UnlockBtn.gameObject.SetActive(false);
 
-        if (equipqmentIndex == 1)
+        if (equipmentIndex == 1)
         {
             UsingShieldImg.gameObject.SetActive(true);
         }
@@ -120,7 +119,7 @@ public class ShieldUnlockObject : MonoBehaviour
             UsingShieldImg.gameObject.SetActive(false);
         }
 
-        EquipmentBtn.image.sprite = this.EquipmentSprite[equipqmentIndex];
+        EquipmentBtn.image.sprite = this.EquipmentSprite[equipmentIndex];
         EquipmentBtn.image.SetNativeSize();
     }
 
@@ -273,7 +272,6 @@ public class ShieldUnlockObject : MonoBehaviour
     public void ResetBuyDiamonPopupOfView()
     {
         ResetViewRubyAndDiamon();
-        var isAttack = false;
         if (ShieldData.DiamonUnlock <= 0)
         {
             PopupController.Instance.TwoButtonPopup.InitPopup(
@@ -286,7 +284,7 @@ public class ShieldUnlockObject : MonoBehaviour
                     1.5f,
                     false,
                     !CheckCanBuySuccess(),
-                    isAttack
+                    false
                     );
         }
         else if (ShieldData.DiamonUnlock > UserData.Diamon)
@@ -301,7 +299,7 @@ public class ShieldUnlockObject : MonoBehaviour
                     1.5f,
                     false,
                     !CheckCanBuySuccess(),
-                    isAttack
+                    false
                     );
         }
         else
@@ -488,7 +486,7 @@ public class ShieldUnlockObject : MonoBehaviour
     /// <summary>
     /// True when this card's Type is the shield currently in use.
     /// </summary>
-    public bool CheckIsUsingFairy()
+    public bool CheckIsUsingShield()
     {
         ShieldType usingShield = UserData.GetUsingShield();
         if (usingShield == Type)
@@ -576,7 +574,7 @@ public class ShieldUnlockWindow : GameWindowBase
                 ShieldArr.Add(currentShield);
             }
             currentShield.InitShieldUnlock(this, ListShield[i], Scene);
-            if (currentShield.CheckIsUsingFairy())
+            if (currentShield.CheckIsUsingShield())
             {
                 UsingShield = currentShield;
             }
@@ -585,9 +583,9 @@ public class ShieldUnlockWindow : GameWindowBase
 
     public ShieldUnlockObject CreateShieldObject()
     {
-        var shiled                  = ResourcesManager.Instance.ShieldUnlockPrefab.Spawn(ShieldParent);
-        shiled.transform.localScale = Vector3.one;
-        return shiled.GetComponent<ShieldUnlockObject>();
+        var shieldObj                  = ResourcesManager.Instance.ShieldUnlockPrefab.Spawn(ShieldParent);
+        shieldObj.transform.localScale = Vector3.one;
+        return shieldObj.GetComponent<ShieldUnlockObject>();
     }
 
     /// <summary>
