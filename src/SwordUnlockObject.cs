@@ -78,7 +78,6 @@ public class SwordUnlockObject : MonoBehaviour {
             else
                 SetViewForUseSword(0);
         }
-        SwordType usingSword = UserData.GetUsingSword();
         AddAttackText.text = GetPlayerDamageBySwordType(Type).ToString();
         // Cost is refreshed for every state, so the cost sprite is set even for owned swords.
         InitCostForUnlock();
@@ -88,14 +87,14 @@ public class SwordUnlockObject : MonoBehaviour {
     /// Index 0 shows the equip sprite, index 1 the in-use sprite and the using badge;
     /// EquipmentSprite must hold both entries.
     /// </summary>
-    public void SetViewForUseSword(int equipqmentIndex)
+    public void SetViewForUseSword(int equipmentIndex)
     {
 
         EquipmentBtn.gameObject.SetActive(true);
         UnlockBtn.gameObject.SetActive(false);
-        EquipmentBtn.image.sprite = EquipmentSprite[equipqmentIndex];
+        EquipmentBtn.image.sprite = EquipmentSprite[equipmentIndex];
         EquipmentBtn.image.SetNativeSize();
-        if (equipqmentIndex == 1)
+        if (equipmentIndex == 1)
         {
             UsingImg.gameObject.SetActive(true);
         }
@@ -107,8 +106,8 @@ public class SwordUnlockObject : MonoBehaviour {
 
     public int GetPlayerDamageBySwordType(SwordType type)
     {
-        SwordData shieldData = GameDataParamater.GetSwordDataByType(type);
-        return Mathf.FloorToInt(shieldData.GetAttackDamageByLevel());
+        SwordData swordData = GameDataParamater.GetSwordDataByType(type);
+        return Mathf.FloorToInt(swordData.GetAttackDamageByLevel());
     }
 
 
@@ -415,7 +414,7 @@ public class SwordUnlockObject : MonoBehaviour {
         UsingImg.gameObject.SetActive(isVisible);
     }
 
-    public bool CheckIsUsingFairy()
+    public bool CheckIsUsingSword()
     {
         SwordType swordUsing = UserData.GetUsingSword();
         if (swordUsing == Type)

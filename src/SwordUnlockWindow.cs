@@ -46,7 +46,7 @@ public class SwordUnlockWindow : GameWindowBase
 			}
 			sword.InitSwordUnlock(this, ListSword[i], Scene);
 
-			if (sword.CheckIsUsingFairy())
+			if (sword.CheckIsUsingSword())
 			{
 				UsingSword = sword;
 			}
