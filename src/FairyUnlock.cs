@@ -18,7 +18,7 @@ public class FairyUnlock : MonoBehaviour
 	public Image UsingImg;
 
 	private int fairyLevel;
-	private FairyUnlockWindow unlockWindown;
+	private FairyUnlockWindow unlockWindow;
 	public CurrentScene Scene;
 	public Image FairyImg;
     public Image FairyName;
@@ -31,7 +31,7 @@ public class FairyUnlock : MonoBehaviour
     public void InitFairyUnlock(FairyUnlockWindow fairyWin, FairyType type, CurrentScene scene = CurrentScene.Title)
 	{
 		this.Type = type;
-		this.unlockWindown = fairyWin;
+		this.unlockWindow = fairyWin;
         this.fairyData = GameDataParamater.GetFairyDataByType(this.Type);
 		fairyLevel = UserData.GetFairyLevel(this.Type);
 		InitFairyView();
@@ -232,7 +232,7 @@ public class FairyUnlock : MonoBehaviour
 		SetViewForUseFairy (1);
 		// The window must be told so it can switch the previous fairy's button back to the
 		// unequipped look.
-		this.unlockWindown.ChangeUsingFairy (this);
+		this.unlockWindow.ChangeUsingFairy (this);
 		if (this.Scene == CurrentScene.GamePlay) {
             Singleton<HeaderController>.Instance.ViewFairy();
             Singleton<HeaderController>.Instance.ViewRuby();
@@ -263,21 +263,21 @@ public class FairyUnlock : MonoBehaviour
 	}
 
 	/// <summary>
-	/// equipqmentIndex is 0 for unequipped and 1 for equipped, and it also indexes EquipmentSprite,
+	/// equipmentIndex is 0 for unequipped and 1 for equipped, and it also indexes EquipmentSprite,
 	/// so only 0 and 1 are valid.
 	/// </summary>
-	public void SetViewForUseFairy(int equipqmentIndex)
+	public void SetViewForUseFairy(int equipmentIndex)
 	{
 		EquipmentBtn.gameObject.SetActive (true);
 		UnlockBtn.gameObject.SetActive (false);
-        if (equipqmentIndex == 1)
+        if (equipmentIndex == 1)
         {
             UsingImg.gameObject.SetActive(true);
         } else {
             UsingImg.gameObject.SetActive(false);
         }
-		((Selectable)EquipmentBtn).image.sprite = EquipmentSprite[equipqmentIndex];
-		((Selectable)EquipmentBtn).image.SetNativeSize();
+		EquipmentBtn.image.sprite = EquipmentSprite[equipmentIndex];
+		EquipmentBtn.image.SetNativeSize();
 	}
 
 	/// <summary>
@@ -291,11 +291,11 @@ public class FairyUnlock : MonoBehaviour
 		if (usingFairy == this.Type) {
 			UserData.SetUsingFairy (FairyType.None);
 			SetViewForUseFairy (0);
-			this.unlockWindown.ChangeUsingFairy (null);
+			this.unlockWindow.ChangeUsingFairy (null);
 		} else {
 			UserData.SetUsingFairy (this.Type);
 			SetViewForUseFairy (1);
-			this.unlockWindown.ChangeUsingFairy (this);
+			this.unlockWindow.ChangeUsingFairy (this);
 		}
 		if (this.Scene == CurrentScene.GamePlay) {
             Singleton<HeaderController>.Instance.ViewFairy();
