@@ -99,8 +99,8 @@ public class FairyLevelUpObject : MonoBehaviour {
 	public void InitCostForUpLevel(int ruby) {
 		CostImg.sprite = Singleton<ResourcesManager>.Instance.RubySprite;
 		RubyLevelUpText.text = ruby.ToString();
-		Vector3 x_pos = RubyLevelUpText.transform.localPosition;
+		Vector3 textPos = RubyLevelUpText.transform.localPosition;
 		// Shifts the ruby icon left 10 units per digit of the price.
-		CostImg.transform.localPosition = new Vector3(x_pos.x - (RubyLevelUpText.text.Length * 10), 0, 0);
+		CostImg.transform.localPosition = new Vector3(textPos.x - (RubyLevelUpText.text.Length * 10), 0, 0);
 	}
 }

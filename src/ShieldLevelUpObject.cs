@@ -39,11 +39,11 @@ public class ShieldLevelUpObject : MonoBehaviour
 		else
 		{
 			this.ShowAllObject(true);
-			this.GetPlayerDefendByShieldType();	
+			this.ShowDefendAndCost();	
 		}
 	}
 	
-	public void GetPlayerDefendByShieldType()
+	public void ShowDefendAndCost()
 	{
 		
 		this.AddDefendText.text	= Mathf.RoundToInt(Data.DefenseDamage).ToString();

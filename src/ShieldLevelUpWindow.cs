@@ -41,11 +41,9 @@ public class ShieldLevelUpWindow : GameWindowBase
 	
 	public	ShieldLevelUpObject CreateShieldObject ()
 	{
-		GameObject	shieldPrefab	= Singleton<ResourcesManager>.Instance.ShieldLevelUpPrefab;
-		GameObject 	shieldObj		= shieldPrefab.Spawn( ShieldParent );
+		GameObject 	shieldObj		= Singleton<ResourcesManager>.Instance.ShieldLevelUpPrefab.Spawn( ShieldParent );
 		// Scale is set back to one after spawning under ShieldParent.
 		shieldObj.transform.localScale	= Vector3.one;
-		ShieldLevelUpObject	shield		= shieldObj.GetComponent<ShieldLevelUpObject>();
-		return shield;
+		return shieldObj.GetComponent<ShieldLevelUpObject>();
 	}
 }

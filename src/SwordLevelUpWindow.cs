@@ -44,16 +44,16 @@ public class SwordLevelUpObject : MonoBehaviour
         else
         {
             ShowAllObject(true);
-            GetPlayerDamageBySwordType();
+            ShowAddAttackAndCost();
         }
     }
 
-    public void GetPlayerDamageBySwordType()
+    public void ShowAddAttackAndCost()
     {
         // Shows the attack gained by the next level. For example, with AttackDamage 10 and
         // AddAttack going from 1.2 to 1.5, the card shows 3.
-        var attackPlayer            = Data.AttackDamage * (Data.ListLevel[swordLevel].AddAttack - Data.ListLevel[swordLevel - 1].AddAttack);
-        AddAttack.text              = Mathf.RoundToInt(attackPlayer).ToString();
+        var attackGain              = Data.AttackDamage * (Data.ListLevel[swordLevel].AddAttack - Data.ListLevel[swordLevel - 1].AddAttack);
+        AddAttack.text              = Mathf.RoundToInt(attackGain).ToString();
         InitCostForUpLevel(Data.ListLevel[swordLevel].Ruby);
     }
 
@@ -148,10 +148,10 @@ public class SwordLevelUpObject : MonoBehaviour
     {
         CostImg.sprite = ResourcesManager.Instance.RubySprite;
         RubyLevelUpText.text = ruby.ToString();
-        var posX = RubyLevelUpText.transform.localPosition;
+        var textPos = RubyLevelUpText.transform.localPosition;
         // Moves the ruby icon left by 10 units per digit so it sits in front of the price text.
         // For example, "250" moves it 30 units left.
-        CostImg.transform.localPosition = new Vector3(posX.x - (RubyLevelUpText.text.Length * 10), 0, 0);
+        CostImg.transform.localPosition = new Vector3(textPos.x - (RubyLevelUpText.text.Length * 10), 0, 0);
     }
 }
 
