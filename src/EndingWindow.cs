@@ -37,8 +37,7 @@ public class EndingWindow : MonoBehaviour {
 		InitStepOne();
 
 		// Background starts near transparent so the first fade-in begins from the same alpha.
-		Color backgroudColor = new Color(0f, 0f, 0f, 0.01f);
-		Background.color = backgroudColor;
+		Background.color = new Color(0f, 0f, 0f, 0.01f);
 	}
 
 	public void InitStepOne() {

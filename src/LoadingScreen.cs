@@ -19,7 +19,6 @@ public class LoadingScreen : MonoBehaviour {
 	public IEnumerator BackToTitle(float waitTime)
 	{
 		yield return new WaitForSeconds (waitTime);
-		AsyncOperation asy = Application.LoadLevelAsync ("Title");
-		yield return asy;
+		yield return Application.LoadLevelAsync ("Title");
 	}
 }

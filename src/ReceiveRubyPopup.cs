@@ -55,8 +55,7 @@ public class ReceiveRubyPopup : MonoBehaviour
 		ConfirmIconImg.SetNativeSize();
 		Vector3 pos 			= ConfirmIconImg.transform.localPosition;
 		// Icon goes left of the number by 20 per character plus 10, e.g. "150" gives x = -70.
-		float xPos				= -ConfirmNumberText.text.Length*20.0f - 10.0f;
-		pos.x					= xPos;
+		pos.x					= -ConfirmNumberText.text.Length*20.0f - 10.0f;
 		ConfirmIconImg.transform.localPosition = pos;
 	}
 }

@@ -88,8 +88,7 @@ public class Title : Singleton<Title>
     public IEnumerator LoadPlayScene()
     {
         Singleton<PopupController>.Instance.ShowLoading();
-        AsyncOperation asy = Application.LoadLevelAsync(CurrentScene.GamePlay.ToString());
-        yield return asy;
+        yield return Application.LoadLevelAsync(CurrentScene.GamePlay.ToString());
     }
     public void BuyDiamon()
     {
@@ -111,10 +110,10 @@ public class Title : Singleton<Title>
         DiamonText.text = UserData.Diamon.ToString();
         RubyText.text = UserData.Ruby.ToString();
 
-        Vector3 transRubyText = RubyText.transform.localPosition;
+        Vector3 rubyTextPos = RubyText.transform.localPosition;
         // Places the ruby icon 20 units left of the text per character. For example, "1500" moves
         // it 80 left.
-        Ruby.transform.localPosition = new Vector3(transRubyText.x - (RubyText.text.Length * 20), 0);
+        Ruby.transform.localPosition = new Vector3(rubyTextPos.x - (RubyText.text.Length * 20), 0);
     }
     public void InitOpen()
     {

@@ -112,8 +112,7 @@ public class TwoButtonMessagePopup : MonoBehaviour {
         Vector3 rubyPos = BuyRubyImg.transform.localPosition;
         // Each digit moves the icon 40 units further left from a base of -70. For example, a
         // 3-digit cost gives x = -190.
-        float pos = -BuyRubyText.text.Length * 40 - 70;
-        rubyPos.x = pos;
+        rubyPos.x = -BuyRubyText.text.Length * 40 - 70;
         BuyRubyImg.transform.localPosition = rubyPos;
     }
     public void InitConfirmBuy(int ruby,int diamon)
@@ -135,8 +134,7 @@ public class TwoButtonMessagePopup : MonoBehaviour {
         ConfirmIconImg.SetNativeSize();
         Vector3 pos = ConfirmIconImg.transform.localPosition;
         // For example, a 3-digit number gives x = -70.
-        float value = -ConfirmNumberText.text.Length*20 - 10;
-        pos.x = value;
+        pos.x = -ConfirmNumberText.text.Length*20 - 10;
         ConfirmIconImg.transform.localPosition = pos;
     }
 }
