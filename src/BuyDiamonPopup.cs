@@ -19,18 +19,18 @@ public class BuyDiamonPopup : MonoBehaviour
 	{
 		base.gameObject.SetActive(true);
 		this.Callback = callback;
-		Color white = Color.black;
+		Color shadeColor = Color.black;
 		if (isUpPosition)
 		{
 			base.transform.localPosition = new Vector3(0f, 250f, 0f);
-			white.a = 0.01f;
-			this.BlackImg.color = white;
+			shadeColor.a = 0.01f;
+			this.BlackImg.color = shadeColor;
 		}
 		else
 		{
 			base.transform.localPosition = Vector3.zero;
-			white.a = 0.2f;
-			this.BlackImg.color = white;
+			shadeColor.a = 0.2f;
+			this.BlackImg.color = shadeColor;
 		}
 	}
 

@@ -15,14 +15,14 @@ public class NoButtonMessagePopup : MonoBehaviour
 	/// <summary>
 	/// Taps are ignored for one second so the opening animation is not skipped by an early tap.
 	/// </summary>
-	public void InitPopup(string message,TapToNoButtonMessagePopup callback, bool isFariy = true)
+	public void InitPopup(string message,TapToNoButtonMessagePopup callback, bool isFairy = true)
 	{
 		IsCanTap = false;
 		this.gameObject.SetActive (true);
 		this.Message.text = message;
 		this.Callback = callback;
 		ShowAnimator.Play ("TutorialWindow",0,0);
-		if (isFariy) {
+		if (isFairy) {
 			Fairy.SetActive (true);
 		} else {
 			Fairy.SetActive (false);

@@ -27,11 +27,11 @@ public class PresentWindow : MonoBehaviour
 	{
 		// Checked index by index against ListNumber, so ListNumber must hold no more than four
 		// entries or the lookup goes out of range.
-		int[]	correcNumber	= new int[4]{1,1,3,8};
+		int[]	correctNumber	= new int[4]{1,1,3,8};
 		// Check number is correct	
 		for( int i= 0; i< this.ListNumber.Length; ++i)
 		{
-			if( this.ListNumber[i].CurrentNumber != correcNumber[i])
+			if( this.ListNumber[i].CurrentNumber != correctNumber[i])
 			{
 				// On a wrong code the window stays open and only the message changes.
 				this.Message.text = MessageData.PresentMessage[1];
