@@ -24,15 +24,15 @@ public class FoodWindownObject : MonoBehaviour {
 	{
 		Food = data;
 		recipeData = UserData.GetUserRecipe (Food.EnemyType, Food.Type);
-		int number = 0;
+		int killedNumber = 0;
 		if (recipeData != null) {
-			number = recipeData.KilledNumber;	
+			killedNumber = recipeData.KilledNumber;	
 		}
 		if (Food.Type == FoodType.Normal) {
-			number = UserData.GetEnemyKilledNumber (Food.EnemyType);
+			killedNumber = UserData.GetEnemyKilledNumber (Food.EnemyType);
 		}
-		if (number < Food.UnlockNumber) {
-			InitNotUnlock (number);
+		if (killedNumber < Food.UnlockNumber) {
+			InitNotUnlock (killedNumber);
 		}else{
 			InitUnlock ();
 		}

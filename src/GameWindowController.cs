@@ -96,9 +96,9 @@ public class GameWindowController : Singleton<GameWindowController> {
 	/// Subtracts with no floor, then refreshes the scene-specific header so both currency views
 	/// match.
 	/// </summary>
-	public void ReduceRuby(int reduceHP)
+	public void ReduceRuby(int ruby)
 	{
-        UserData.Ruby -= reduceHP;
+        UserData.Ruby -= ruby;
 		ViewRuby ();
 		if (Scene == CurrentScene.GamePlay) {
 			Singleton<HeaderController>.Instance.ViewSword ();

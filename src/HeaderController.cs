@@ -326,7 +326,7 @@ public class HeaderController : Singleton<HeaderController>
     /// </summary>
     public void InitBackgroundByFloor()
     {
-        int index = (DungeonGameManager.FloorNumber - 1) / 9;
+        int index = (DungeonGameManager.FloorNumber - 1) / GameDataParamater.NUMBER_FLOOR_CHANGE_BG;
         BaseHeader.sprite = HeaderBG[index];
         BaseFooter.sprite = FooterBG[index];
     }

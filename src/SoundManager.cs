@@ -248,12 +248,12 @@ public class SoundManager : Singleton<SoundManager>
 	public int GetSEMusicIndex(string clipName)
 	{
 	    Debug.Log("GetSEMusicIndex");
-		foreach(GaltatoAudioClip kpac in SE)
+		foreach(GaltatoAudioClip clip in SE)
 		{
-		    Debug.Log(kpac.AudioFile.name);
+		    Debug.Log(clip.AudioFile.name);
 			// The first entry whose AudioFile name matches wins. Every entry needs an AudioFile,
 			// since a null one throws here.
-			if(kpac.AudioFile.name == clipName) return SE.IndexOf(kpac);
+			if(clip.AudioFile.name == clipName) return SE.IndexOf(clip);
 		}
 		return -1;
 	}
