@@ -191,7 +191,6 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
     
     public void MoveCharacter(RoomNodeObject endNode)
     {     
-        float timeMove = Time.time;
         // Moves only when the hero is idle, able to move, and not already on the target. A
         // neighbouring tile gets a one-step path; anything else uses the shortest route around
         // needle traps. An unreachable target is ignored.
@@ -205,11 +204,11 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
                     {
                         endNode.EnableLightEffect();
 
-                        PathInfo pathInfo2 = new PathInfo();
-                        pathInfo2.PathList.Add(endNode.RoomNodeData.NodeID);
+                        PathInfo stepPath = new PathInfo();
+                        stepPath.PathList.Add(endNode.RoomNodeData.NodeID);
                         
                         Room.ResetPlayerOfTargetWhenMoveOrAttack(Player.Data.CurrentNode);
-                        Player.InitMoveCharacter(pathInfo2, MovePlayerStage.Run);
+                        Player.InitMoveCharacter(stepPath, MovePlayerStage.Run);
                     }
                     else
                     {
@@ -228,7 +227,6 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
 
     public bool MoveCharacterToDoor(RoomNodeObject doorNode, DoorObject doorObj)
     {
-        float timeMove = Time.time;
         if (Player.CheckIsCanMove())
         {
             if (Room.CheckNeighborNode(doorNode.RoomNodeData.NodeID, Player.Data.CurrentNode))
@@ -306,8 +304,6 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
 
     public void AttackEnemyForTap(RoomNodeObject enemyNode)
     {
-        float timeMove = Time.time;
-
         if (Player.CheckIsCanMove())
         {
             if (Room.CheckNeighborNode(enemyNode.RoomNodeData.NodeID, Player.Data.CurrentNode))
@@ -336,8 +332,6 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
 
     public void AttackTreasureForTap(RoomNodeObject treasureBoxNode)
     {
-        float timeMove = Time.time;
-
         if (Player.CheckIsCanMove())
         {
             if (Room.CheckNeighborNode(treasureBoxNode.RoomNodeData.NodeID, Player.Data.CurrentNode))
@@ -599,9 +593,6 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
 
     public void MoveCharacterToStartNode()
     {
-        RoomNodeObject startNode = Room.GetNodeByNodeID(45);
-        CharacterBase stationDoor = startNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Door);
-
         Player.ShowWhenFinishMoveToNewRoom();
         Player.MoveStage = MovePlayerStage.Run;
         LeanTween.moveLocal(Player.gameObject, Player.Data.GetCurrentPos(), 0.2f)
@@ -733,7 +724,7 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
         {
             EnemyData bossData = Room.Data.GetBoss();
             EnemyResourcesSprite sprite = Singleton<EnemyController>.Instance.GetEnemyResourcesByID((int)bossData.Type);
-            Singleton<DungeonGameManager>.Instance.OpenBoosRoom(sprite.NameSprite);       
+            Singleton<DungeonGameManager>.Instance.OpenBossRoom(sprite.NameSprite);       
         }
     }
 
@@ -852,8 +843,8 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
     public IEnumerator BackToTitle(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        AsyncOperation asy = Application.LoadLevelAsync("Title");
-        yield return asy;        
+        AsyncOperation loading = Application.LoadLevelAsync("Title");
+        yield return loading;        
     }
 
     #endregion
@@ -917,7 +908,7 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
 
     #region Room Boss
 
-    public void OpenBoosRoom(Sprite nameSprite)
+    public void OpenBossRoom(Sprite nameSprite)
     {
         BossRoom.OpenBossRoom(nameSprite);
     }
@@ -998,13 +989,13 @@ public class DungeonGameManager : Singleton<DungeonGameManager>
     public bool CheckIsTutorial()
     {        
         // A saved tutorial value of 0 means the tutorial has not been finished.
-        return UserData.Tutorial == 0 ? true : false;
+        return UserData.Tutorial == 0;
     }
 
     public bool CheckIsTutorialOfMonsterHouse()
     {
         // True once the tutorial has reached ReadyShowSwordAndShirt or any later step.
-        if ((int)Tutorial < (int)TutorialStep.ReadyShowSwordAndShirt)
+        if (Tutorial < TutorialStep.ReadyShowSwordAndShirt)
         {
             return false;
         }
