@@ -45,9 +45,9 @@ public class EnemyData
 		TrapEffect = new List<TrapType>(data.TrapEffect);
 	}
 
-	public void AddHP(float addHp)
+	public void ReduceHP(float damage)
 	{
-		EnemyHP -= addHp;
+		EnemyHP -= damage;
 		if(EnemyHP < 0)
 		{
 			EnemyHP = 0;

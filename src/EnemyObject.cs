@@ -53,7 +53,7 @@ public class EnemyObject : CharacterBase {
 		EnemyGauge.gameObject.SetActive(false);
         
         EnemyAnimation.HideBossWhiteImg();
-		// A DemonBox starts inactive with its animation off; CheckCanAttackDemoBox reads the
+		// A DemonBox starts inactive with its animation off; CheckCanAttackDemonBox reads the
 		// disabled animator as "still dormant".
 		if (Data.Type != EnemyType.DemonBox) {
 			isActivate = true;
@@ -69,8 +69,8 @@ public class EnemyObject : CharacterBase {
 	{
         // A dormant DemonBox takes no hit, but the turn still has to pass, so the enemy
         // counter-attack is started after a short delay.
-        if (!CheckCanAttackDemoBox ()) {
-            StartCoroutine(FinishTurnForDemoxEnemy());
+        if (!CheckCanAttackDemonBox ()) {
+            StartCoroutine(FinishTurnForDemonBox());
 			return;
 		}
 		// Marks this damage as coming from the player so that CheckIsDie and the drop code hand
@@ -90,18 +90,17 @@ public class EnemyObject : CharacterBase {
 
 		GameObject obj = Singleton<ResourcesManager>.Instance.AttackObjectPrefab.Spawn (transform);
 		obj.transform.localScale = Vector3.one;
-		int weaponType = (int)UserData.GetUsingSword ();
 		obj.GetComponent<AttackAnimation> ().InitAttackAnimation (damage, 0, AttackMode.Trap);
 	}
 
 	/// <summary>
 	/// Animates the gauge from the current HP to HP minus attack, then applies the change to Data.
-	/// Only turn 1 calls FinishShowGague, so a multi-hit attack checks for death once.
+	/// Only turn 1 calls FinishShowGauge, so a multi-hit attack checks for death once.
 	/// </summary>
 	public void ShowGaugeForAttack(float attack, int turn)
 	{
 		Singleton<DungeonGameManager>.Instance.ShowPopupForRemoveUserEvent (gameObject);
-        if (!CheckCanAttackDemoBox ()) {
+        if (!CheckCanAttackDemonBox ()) {
 			return;
 		}
         // Tutorial step Nineteen on node 17 forces a one-hit kill.
@@ -109,7 +108,7 @@ public class EnemyObject : CharacterBase {
         {
             attack = Data.EnemyHP;
         }
-		// Clamped at zero for the gauge only; Data.AddHP still gets the full attack value.
+		// Clamped at zero for the gauge only; Data.ReduceHP still gets the full attack value.
 		// Example: HP 30, attack 50 tweens 30 to 0.
 		float hp = Data.EnemyHP - attack;
 		if (hp < 0) {
@@ -119,35 +118,35 @@ public class EnemyObject : CharacterBase {
 		EnemyGauge.gameObject.SetActive (true);
 		EnemyGauge.enabled = true;
 		if (turn == 1) {
-			// The tween starts from the HP before Data.AddHP runs below, so the order of these two
+			// The tween starts from the HP before Data.ReduceHP runs below, so the order of these two
 			// steps matters.
 			LeanTween.value (gameObject, Data.EnemyHP, hp, 0.3f).setOnUpdate ((float val) => {
 				EnemyGauge.value = val / Data.MaxEnemyHP;
-			}).setOnComplete (FinishShowGague);
+			}).setOnComplete (FinishShowGauge);
 		} else {
 			LeanTween.value (gameObject, Data.EnemyHP, hp, 0.3f).setOnUpdate ((float val) => {
 				EnemyGauge.value = val / Data.MaxEnemyHP;
 			});
 		}
 			
-		Data.AddHP (attack);
+		Data.ReduceHP (attack);
 
         // Types from 15 up are treated as bosses here; zero damage to one flashes white and plays
         // the no-damage sound.
-        if (attack == 0 && (int)Data.Type >= 15)
+        if (attack == 0 && Data.Type >= EnemyType.Boss00)
         {
             EnemyAnimation.ShowBossWhiteImg();
             Singleton<SoundManager>.Instance.PlaySE(SoundName.NO_DAMAGE);
         }
 	}
 
-	public void FinishShowGague()
+	public void FinishShowGauge()
 	{
         EnemyAnimation.HideBossWhiteImg();
 		CheckIsDie ();
 	}
 
-	public IEnumerator FinishTurnForDemoxEnemy()
+	public IEnumerator FinishTurnForDemonBox()
 	{
 		yield return new WaitForSeconds (0.4f);
 		StartEnemyAttackFromFinishPlayerAttack ();
@@ -166,8 +165,8 @@ public class EnemyObject : CharacterBase {
 	/// </summary>
 	public void EnemyAttack()
 	{
-		if (!CheckCanAttackDemoBox ()) {
-			RunDemanBoxAnimation ();
+		if (!CheckCanAttackDemonBox ()) {
+			RunDemonBoxAnimation ();
 		}
 		Singleton<DungeonGameManager>.Instance.ShowPopupForRemoveUserEvent (gameObject);
 
@@ -302,21 +301,21 @@ public class EnemyObject : CharacterBase {
 	/// </summary>
 	public void ReduceHPByTrap(TrapType type)
 	{
-		if (!CheckCanAttackDemoBox ()) {
-			RunDemanBoxAnimation ();
+		if (!CheckCanAttackDemonBox ()) {
+			RunDemonBoxAnimation ();
 		}
 		if (Data.CheckUpHPByTrap (type)) {
 			Data.UpHPByTrap (type);
-			EnemyGauge.value = (float)(Data.EnemyHP) / (float)Data.MaxEnemyHP;
+			EnemyGauge.value = Data.EnemyHP / Data.MaxEnemyHP;
 		} else if(Data.CheckIsLastestBoss()){
 			EnemyAnimation.ShowBossWhiteImg ();
             Singleton<SoundManager>.Instance.PlaySE(SoundName.NO_DAMAGE);
 			StartCoroutine (HideWhiteImg ());
         } else if (Data.EnemyHP > 0) {
-			float dam = Data.GetReduceEnemyHPByTrap (type);
+			float damage = Data.GetReduceEnemyHPByTrap (type);
             Debug.LogError("ReduceHPByTrap:ShowGaugeForAttack");
-			ShowGaugeForAttack (dam, 1);
-			ShowTrapAttack (Mathf.FloorToInt(dam));
+			ShowGaugeForAttack (damage, 1);
+			ShowTrapAttack (Mathf.FloorToInt(damage));
 		}
 	}
 
@@ -402,7 +401,7 @@ public class EnemyObject : CharacterBase {
 		}
 		// Types from 15 up, except Boss19, drop a treasure box instead of food and start the enemy
 		// turn right away.
-		if ((int)Data.Type >= 15 && Data.Type != EnemyType.Boss19) {
+		if (Data.Type >= EnemyType.Boss00 && Data.Type != EnemyType.Boss19) {
 			CreateTreasureBox();
 
 			StartEnemyAttackFromFinishPlayerAttack();
@@ -507,7 +506,7 @@ public class EnemyObject : CharacterBase {
 		return false;
 	}
 		
-	public bool CheckCanAttackDemoBox()
+	public bool CheckCanAttackDemonBox()
 	{
 		if (Data.Type == EnemyType.DemonBox && ! EnemyAnimator.enabled) {
 			return false;
@@ -515,7 +514,7 @@ public class EnemyObject : CharacterBase {
 		return true;
 	}
 
-	public void RunDemanBoxAnimation()
+	public void RunDemonBoxAnimation()
 	{
 		isActivate = true;
 		EnemyAnimation.RunNormalAnimation ();

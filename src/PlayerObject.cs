@@ -234,8 +234,8 @@ public class PlayerObject : CharacterBase {
         CharacterBase enemyChar = attackNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
         if (enemyChar != null)
         {
-            // An enemy that fails CheckCanAttackDemoBox gets a single hit at full leg time.
-            if (!enemyChar.gameObject.GetComponent<EnemyObject>().CheckCanAttackDemoBox())
+            // An enemy that fails CheckCanAttackDemonBox gets a single hit at full leg time.
+            if (!enemyChar.gameObject.GetComponent<EnemyObject>().CheckCanAttackDemonBox())
             {
                 numberAttack = 1;
                 attackTimeMove = ATTACK_TIME;
