@@ -61,30 +61,30 @@ public class EnemyController : Singleton<EnemyController>
 	{
 		//No 24 is boss pos
 		RoomNodeObject bossNode = room.ListNode [BOSS_NODE];
-		List<RoomNodeObject> EmptyList = new List<RoomNodeObject> ();
+		List<RoomNodeObject> emptyNodes = new List<RoomNodeObject> ();
 		for (int i = 0; i < room.ListNode.Count; i++) {
 			if (room.ListNode [i].RoomNodeData.CheckIsCanInsertEnemyNode ()) {
 				// In a boss room node 24, the centre of the grid, is kept free for the boss.
 				if (!room.Data.CheckIsBossRoom ()) {
-					EmptyList.Add (room.ListNode [i]);
+					emptyNodes.Add (room.ListNode [i]);
 				} else {
 					if (room.ListNode [i].RoomNodeData.NodeID != bossNode.RoomNodeData.NodeID) {
-						EmptyList.Add (room.ListNode [i]);
+						emptyNodes.Add (room.ListNode [i]);
 					}
 				}
 			}
 		}
 
 		for (int i = 0; i < EnemyDataList.Count; i++) {
-			if (EmptyList.Count > 0) {
+			if (emptyNodes.Count > 0) {
 				// Enemies with no HP left are not placed again.
 				if (EnemyDataList [i].EnemyHP > 0) {
 
-					int randNode = Random.Range (0, EmptyList.Count);
+					int randNode = Random.Range (0, emptyNodes.Count);
 					// A boss in a boss room always goes to the centre node and does not use up a
 					// random node.
 					if (EnemyDataList [i].CheckIsBoss () && room.Data.CheckIsBossRoom ()) {
-						EnemyObject enemy = CreateEnemeyWithNode (EnemyDataList [i], bossNode);
+						EnemyObject enemy = CreateEnemyWithNode (EnemyDataList [i], bossNode);
 						EnemyList.Add (enemy);
 
 					} else {
@@ -92,20 +92,20 @@ public class EnemyController : Singleton<EnemyController>
 						// Rerolls the node while it would finish a line of three same-type
 						// enemies; after 40 failed tries it pauses the editor and places the enemy
 						// anyway.
-						while (CheckExitLineEnemy (EmptyList [randNode].RoomNodeData.NodeID, EnemyDataList [i])) {
+						while (CheckExitLineEnemy (emptyNodes [randNode].RoomNodeData.NodeID, EnemyDataList [i])) {
 							randFailed++;
 							if (randFailed == 40) {
 								Debug.Break ();
 								break;
 							}
-							randNode=Random.Range(0,EmptyList.Count);
+							randNode=Random.Range(0,emptyNodes.Count);
 						}
 
 
-						EnemyObject enemy = CreateEnemeyWithNode (EnemyDataList [i], EmptyList [randNode]);
+						EnemyObject enemy = CreateEnemyWithNode (EnemyDataList [i], emptyNodes [randNode]);
 						EnemyList.Add (enemy);
 						// Removing the used node keeps two enemies off the same node.
-						EmptyList.RemoveAt (randNode);
+						emptyNodes.RemoveAt (randNode);
 					}
 
 				}
@@ -125,7 +125,7 @@ public class EnemyController : Singleton<EnemyController>
 		};
 
 		for (int i = 0; i < EnemyDataList.Count; i++) {
-			EnemyObject enemy = CreateEnemeyWithNode (EnemyDataList [i], nodeList [i]);
+			EnemyObject enemy = CreateEnemyWithNode (EnemyDataList [i], nodeList [i]);
 			EnemyList.Add (enemy);
 		}
 	}
@@ -152,13 +152,13 @@ public class EnemyController : Singleton<EnemyController>
 
 		};
 		for (int i = 0; i < EnemyDataList.Count; i++) {
-			EnemyObject enemy = CreateEnemeyWithNode (EnemyDataList [i], nodeList [i]);
+			EnemyObject enemy = CreateEnemyWithNode (EnemyDataList [i], nodeList [i]);
 			EnemyList.Add (enemy);
 		}
 
 	}
 
-	public EnemyObject CreateEnemeyWithNode (EnemyData data, RoomNodeObject node)
+	public EnemyObject CreateEnemyWithNode (EnemyData data, RoomNodeObject node)
 	{
 		GameObject enemy = ResourcesManager.Instance.EnemyObjectPrefab.Spawn (EnemyRoot);
 		enemy.transform.localScale = Vector3.one;

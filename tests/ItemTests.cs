@@ -38,7 +38,7 @@ public class ItemTests
     {
         Enter(1);
         RoomController room = DungeonGameManager.Instance.Room;
-        room.EnemyList.CreateEnemeyWithNode(new EnemyData(GameDataParamater.ListEnemy[0]), room.GetNodeByNodeID(30));
+        room.EnemyList.CreateEnemyWithNode(new EnemyData(GameDataParamater.ListEnemy[0]), room.GetNodeByNodeID(30));
         Box(new TreasureData(TreasureBoxType.LargeRuby) { NumberRuby = 7 }, 24);
         int remain = UserData.RemainTreasureBox;
 
