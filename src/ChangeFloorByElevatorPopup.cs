@@ -134,7 +134,7 @@ public class ChangeFloorByElevatorPopup : MonoBehaviour
 			if (this.EndFloor == 1)
 			{
 				Singleton<SoundManager>.Instance.PlayBGM(SoundName.TITLE_BG, true);
-				Debug.LogError((object)"BackToTitle");
+				Debug.LogError("BackToTitle");
 				Singleton<DungeonGameManager>.Instance.isCanBackToTitle = true;
 				Singleton<DungeonGameManager>.Instance.BackToTitle();
 			}

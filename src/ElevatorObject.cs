@@ -69,7 +69,7 @@ public class ElevatorObject : MonoBehaviour {
 		}
 		else {
 			// Floor 1 offers an exit whose bonus is computed from the floor the player is on now.
-			Singleton<PopupController>.Instance.TwoButtonPopup.InitPopup(MessageData.ExitMessage(), ChangeFloor, CloseTwoButtonPopup, false, GetReciveRubyByExit(UserData.CurrentFloor), 0, 1.5f, true, true, false);
+			Singleton<PopupController>.Instance.TwoButtonPopup.InitPopup(MessageData.ExitMessage(), ChangeFloor, CloseTwoButtonPopup, false, GetReceiveRubyByExit(UserData.CurrentFloor), 0, 1.5f, true, true, false);
 		}
 	}
 
@@ -103,7 +103,7 @@ public class ElevatorObject : MonoBehaviour {
 			ChangeFloor();
 		}
 		else {
-			Singleton<PopupController>.Instance.TwoButtonPopup.InitPopup(MessageData.ExitMessage(), ChangeFloor, CloseTwoButtonPopup, false, GetReciveRubyByExit(UserData.CurrentFloor), 0, 1.5f, true, true, false);
+			Singleton<PopupController>.Instance.TwoButtonPopup.InitPopup(MessageData.ExitMessage(), ChangeFloor, CloseTwoButtonPopup, false, GetReceiveRubyByExit(UserData.CurrentFloor), 0, 1.5f, true, true, false);
 		}
 	}
 
@@ -112,15 +112,15 @@ public class ElevatorObject : MonoBehaviour {
 	/// the k-th block as k*10. Example: exitFloorRuby 1, startFloor 10 gives blocks 0..2, so
 	/// 10+20+30 = 60. Returns 0 when startFloor is not above exitFloorRuby.
 	/// </summary>
-	public int GetReciveRubyByExit(int startFloor) {
+	public int GetReceiveRubyByExit(int startFloor) {
 		int exitFloorRuby = UserData.ExitFloorRuby;
 
 		int totalRuby = 0;
 
 		if (startFloor > exitFloorRuby) {
-			int isPlus = (int)((startFloor - 1) / 3) - (int)((exitFloorRuby - 1) / 3);
-			if (isPlus > 0) {
-				for (int i = (int)((exitFloorRuby - 1) / 3); i < (int)((startFloor - 1) / 3); i++) {
+			int blocksGained = (startFloor - 1) / 3 - (exitFloorRuby - 1) / 3;
+			if (blocksGained > 0) {
+				for (int i = (exitFloorRuby - 1) / 3; i < (startFloor - 1) / 3; i++) {
 					totalRuby += ((i + 1) * 10);
 				}
 			}

@@ -27,12 +27,12 @@ public class ElevatorWindowController : Singleton<ElevatorWindowController> {
 		int maxFloor = UserData.MaxClearFloorElevator;
 
 		// Elevators unlocked: floors 1-3 give 1, 4-6 give 2, so maxFloor 10 gives 4.
-		int countElevator = (int)((maxFloor - 1) / 3) + 1;
+		int countElevator = (maxFloor - 1) / 3 + 1;
 
 		int startFloor = 1;
 		int lastFloor = 20;
 
-		int currentElevatorFloor = ((int)((currentFloor - 1) / 3)) + 1;
+		int currentElevatorFloor = (currentFloor - 1) / 3 + 1;
 
 		// With more than 20 elevators only a window of 20 around the current elevator is shown: 10
 		// below, 9 above, clamped to start at 1 or end at 34.
@@ -61,7 +61,7 @@ public class ElevatorWindowController : Singleton<ElevatorWindowController> {
 		int countObj = 0;
 		for (int i = startFloor; i <= lastFloor; i++) {
 			// Elevator i lands on floor 3i-2, e.g. elevator 4 on floor 10.
-			int elevatorIndex = (i * 3) - 2;
+			int elevatorFloor = (i * 3) - 2;
 
 			int reduceRuby = Mathf.Abs(currentElevatorFloor - i);
 
@@ -82,7 +82,7 @@ public class ElevatorWindowController : Singleton<ElevatorWindowController> {
 				elev = CreateElevatorObj();
 				ListElevator.Add(elev);
 			}
-			elev.InitElevatorObject(elevatorIndex, reduceRuby * 10);
+			elev.InitElevatorObject(elevatorFloor, reduceRuby * 10);
 
 			elev.name = i.ToString("000") + "_elevator";
 			countObj += 1;

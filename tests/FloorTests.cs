@@ -228,7 +228,7 @@ public class FloorTests
         Assert.Equal(100, UserData.SaveHp);
         Assert.Equal(0, UserData.Experience);
         Assert.Empty(UserData.PickupObjectList);
-        Assert.Equal(0, stop.GetReciveRubyByExit(10));
+        Assert.Equal(0, stop.GetReceiveRubyByExit(10));
         Assert.True(Host.Tap("ChangeFloorByElevatorPopup", "TapToScreen"));
         Host.Wait(2);
         Assert.Equal("Title", Engine.SceneName);
