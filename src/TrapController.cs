@@ -85,14 +85,14 @@ public class TrapController : MonoBehaviour
                     //check fire and arrow trap avaiable
                     if (TrapDataList[iTrap].Type == TrapType.Arrow || TrapDataList[iTrap].Type == TrapType.Fire)
                     {
-                        if (!listChoice.Exists(node => !CheckAvaiableNodeInsertFireAndArrowTrap(node.RoomNodeData.NodeID, TrapDataList[iTrap].Type)))
+                        if (!listChoice.Exists(node => !CheckNodeUnfitForFireAndArrowTrap(node.RoomNodeData.NodeID, TrapDataList[iTrap].Type)))
                         {
                             continue;
                         }
                         // The roll repeats while the check returns true, so fire and arrow traps
                         // end on non-corner wall cells. An arrow is also kept from facing another
                         // arrow on the opposite wall.
-                        while (CheckAvaiableNodeInsertFireAndArrowTrap(listChoice[index].RoomNodeData.NodeID, TrapDataList[iTrap].Type))
+                        while (CheckNodeUnfitForFireAndArrowTrap(listChoice[index].RoomNodeData.NodeID, TrapDataList[iTrap].Type))
                         {
                             index = Random.Range(0, listChoice.Count);
                         }
@@ -193,7 +193,7 @@ public class TrapController : MonoBehaviour
     /// True means the node is rejected. Interior cells and the four corners are always rejected. A
     /// wall cell is also rejected for an arrow when an arrow trap sits directly opposite.
     /// </summary>
-    public bool CheckAvaiableNodeInsertFireAndArrowTrap(int nodeID, TrapType type)
+    public bool CheckNodeUnfitForFireAndArrowTrap(int nodeID, TrapType type)
     {
 
         //add condition no insert trap when near arrow
@@ -213,36 +213,36 @@ public class TrapController : MonoBehaviour
             if (type == TrapType.Arrow)
             {
                 //check fire trap have near arrow trap
-                int nodePosCheck = 0;
+                int oppositeNodeID = 0;
                 if (nodeID / 7 == 0)
                 {
                     // From the top row, +42 reaches the same column in the bottom row. For
                     // example, 3 checks 45.
-                    nodePosCheck = nodeID + 42;
+                    oppositeNodeID = nodeID + 42;
                 }
                 else if (nodeID / 7 == 6)
                 {
-                    nodePosCheck = nodeID - 42;
+                    oppositeNodeID = nodeID - 42;
                 }
                 else if (nodeID % 7 == 0)
                 {
                     // From the left column, +6 reaches the right end of the same row. For example,
                     // 14 checks 20.
-                    nodePosCheck = nodeID + 6;
+                    oppositeNodeID = nodeID + 6;
                 }
                 else if (nodeID % 7 == 6)
                 {
-                    nodePosCheck = nodeID - 6;
+                    oppositeNodeID = nodeID - 6;
                 }
                 //check node fire
-                RoomNodeObject nodeFire = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(nodePosCheck);
-                if (nodeFire != null)
+                RoomNodeObject oppositeNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(oppositeNodeID);
+                if (oppositeNode != null)
                 {
                     //check exits trap fire
-                    CharacterBase characterFire = nodeFire.RoomNodeData.GetCharacterByType(DungeonCharacterType.Trap);
-                    if (characterFire != null)
+                    CharacterBase oppositeTrap = oppositeNode.RoomNodeData.GetCharacterByType(DungeonCharacterType.Trap);
+                    if (oppositeTrap != null)
                     {
-                        if (characterFire.GetComponent<TrapBase>().Data.Type == TrapType.Arrow)
+                        if (oppositeTrap.GetComponent<TrapBase>().Data.Type == TrapType.Arrow)
                         {
                             return true;
                         }
