@@ -225,17 +225,17 @@ public class RoomController : MonoBehaviour
     /// </summary>
     public void StartEnemyAttack(int currentNode)
     {
-        List<RoomNodeObject> listeNighbor = GetNeighborNode(currentNode);
+        List<RoomNodeObject> neighbors = GetNeighborNode(currentNode);
         List<EnemyObject> listEnemy = new List<EnemyObject>();
-        for (int i = 0; i < listeNighbor.Count; i++)
+        for (int i = 0; i < neighbors.Count; i++)
         {
-            if (listeNighbor[i].RoomNodeData.CharacterData.Count > 0)
+            if (neighbors[i].RoomNodeData.CharacterData.Count > 0)
             {
-                CharacterBase chatacter = listeNighbor[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
-                if (chatacter != null)
+                CharacterBase character = neighbors[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
+                if (character != null)
                 {
-                    if (chatacter.GetComponent<EnemyObject>().CheckEnemyCanAttack())
-                        listEnemy.Add(chatacter.gameObject.GetComponent<EnemyObject>());
+                    if (character.GetComponent<EnemyObject>().CheckEnemyCanAttack())
+                        listEnemy.Add(character.gameObject.GetComponent<EnemyObject>());
                 }
             }
         }
@@ -248,17 +248,17 @@ public class RoomController : MonoBehaviour
     /// </summary>
     public RoomNodeObject CheckExitEnemyForAttack(int currentNode)
     {
-        List<RoomNodeObject> listeNighbor = new List<RoomNodeObject>();
+        List<RoomNodeObject> neighbors = new List<RoomNodeObject>();
         //Add all neighbor Node 
-        listeNighbor = GetNeighborNode(currentNode);
-        for (int i = 0; i < listeNighbor.Count; i++)
+        neighbors = GetNeighborNode(currentNode);
+        for (int i = 0; i < neighbors.Count; i++)
         {
-            if (listeNighbor[i].RoomNodeData.CharacterData.Count > 0)
+            if (neighbors[i].RoomNodeData.CharacterData.Count > 0)
             {
-                CharacterBase chatacter = listeNighbor[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
-                if (chatacter != null)
+                CharacterBase character = neighbors[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
+                if (character != null)
                 {
-                    return listeNighbor[i];
+                    return neighbors[i];
                 }
             }
         }
@@ -270,26 +270,26 @@ public class RoomController : MonoBehaviour
     /// </summary>
     public void ViewTargetWhenNeightborWithEnemy(int currentNode)
     {
-        List<RoomNodeObject> listeNighbor = new List<RoomNodeObject>();
+        List<RoomNodeObject> neighbors = new List<RoomNodeObject>();
         //Add all neighbor Node 
-        listeNighbor = GetNeighborNode(currentNode);
-        for (int i = 0; i < listeNighbor.Count; i++)
+        neighbors = GetNeighborNode(currentNode);
+        for (int i = 0; i < neighbors.Count; i++)
         {
-            if (listeNighbor[i].RoomNodeData.CharacterData.Count > 0)
+            if (neighbors[i].RoomNodeData.CharacterData.Count > 0)
             {
-                CharacterBase chatacter = listeNighbor[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
-                if (chatacter != null)
+                CharacterBase character = neighbors[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
+                if (character != null)
                 {
-                    listeNighbor[i].EnableLightEffect();
+                    neighbors[i].EnableLightEffect();
                 }
                 else
                 {
                     //View Target when meet Treasure Box
-                    CharacterBase chatacterBox = listeNighbor[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.TreasureBox);
-                    if (chatacterBox != null)
+                    CharacterBase characterBox = neighbors[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.TreasureBox);
+                    if (characterBox != null)
                     {
-                        if (!chatacterBox.GetComponent<TreasureBoxObject>().Data.IsOpen)
-                            listeNighbor[i].EnableLightEffect();
+                        if (!characterBox.GetComponent<TreasureBoxObject>().Data.IsOpen)
+                            neighbors[i].EnableLightEffect();
                     }
                 }
             }
@@ -301,25 +301,25 @@ public class RoomController : MonoBehaviour
     /// </summary>
     public void ResetPlayerOfTargetWhenMoveOrAttack(int currentNode)
     {
-        List<RoomNodeObject> listeNighbor = new List<RoomNodeObject>();
+        List<RoomNodeObject> neighbors = new List<RoomNodeObject>();
 
         //Add all neighbor Node 
-        listeNighbor = GetNeighborNode(currentNode);
-        for (int i = 0; i < listeNighbor.Count; i++)
+        neighbors = GetNeighborNode(currentNode);
+        for (int i = 0; i < neighbors.Count; i++)
         {
-            if (listeNighbor[i].RoomNodeData.CharacterData.Count > 0)
+            if (neighbors[i].RoomNodeData.CharacterData.Count > 0)
             {
-                CharacterBase chatacter = listeNighbor[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
-                if (chatacter != null)
+                CharacterBase character = neighbors[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.Enemy);
+                if (character != null)
                 {
-                    listeNighbor[i].DisableLightEffect();
+                    neighbors[i].DisableLightEffect();
                 }
                 else
                 {
-                    CharacterBase chatacterBox = listeNighbor[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.TreasureBox);
-                    if (chatacterBox != null)
+                    CharacterBase characterBox = neighbors[i].RoomNodeData.GetCharacterByType(DungeonCharacterType.TreasureBox);
+                    if (characterBox != null)
                     {
-                        listeNighbor[i].DisableLightEffect();
+                        neighbors[i].DisableLightEffect();
                     }
                 }
             }
@@ -331,34 +331,34 @@ public class RoomController : MonoBehaviour
     /// </summary>
     public List<RoomNodeObject> GetNeighborNode(int currentNode)
     {
-        List<RoomNodeObject> listNeigbor = new List<RoomNodeObject>();
+        List<RoomNodeObject> neighbors = new List<RoomNodeObject>();
 
         int left = currentNode - 1;
         int right = currentNode + 1;
-        int top = currentNode - 7;
-        int bottom = currentNode + 7;
+        int top = currentNode - ROOM_WIDTH;
+        int bottom = currentNode + ROOM_WIDTH;
 
         // Keeps top only in rows 1 to 4. For a tile in row 1, top falls in row 0 and is dropped.
         if (top / ROOM_HEIGHT < ROOM_HEIGHT - 2 && top / ROOM_HEIGHT > 0)
         {
-            listNeigbor.Add(ListNode[top]);
+            neighbors.Add(ListNode[top]);
         }
         // Keeps right only in columns 2 to 5, which also rejects wrapping into the next row.
         if (right % ROOM_WIDTH > 1 && right % ROOM_WIDTH < ROOM_WIDTH - 1)
         {
-            listNeigbor.Add(ListNode[right]);
+            neighbors.Add(ListNode[right]);
         }
         // Keeps bottom only in rows 2 to 5.
         if (bottom / ROOM_HEIGHT < ROOM_HEIGHT - 1 && bottom / ROOM_HEIGHT > 1)
         {
-            listNeigbor.Add(ListNode[bottom]);
+            neighbors.Add(ListNode[bottom]);
         }
         // Keeps left only in columns 1 to 4.
         if (left % ROOM_WIDTH > 0 && left % ROOM_WIDTH < ROOM_WIDTH - 2)
         {
-            listNeigbor.Add(ListNode[left]);
+            neighbors.Add(ListNode[left]);
         }
-        return listNeigbor;
+        return neighbors;
     }
     /// <summary>
     /// distance is the index difference between two adjacent tiles. The offset is 60, half the 120
@@ -391,7 +391,7 @@ public class RoomController : MonoBehaviour
     public void GetEnemyListSampleLine()
     {
         // Both lists are built before anything is removed, so crossing runs are still found.
-        List<List<RoomNodeObject>> listHorizontal = GetListEnemySameHorirontal();
+        List<List<RoomNodeObject>> listHorizontal = GetListEnemySameHorizontal();
         List<List<RoomNodeObject>> listVertical = GetListEnemySameVertical();
         // Destroy Horizontal line same enemy
         for (int i = 0; i < listHorizontal.Count; i++)
@@ -419,7 +419,7 @@ public class RoomController : MonoBehaviour
     /// </summary>
     public bool CheckIsExitListSampleLine()
     {
-        List<List<RoomNodeObject>> listHorizontal = GetListEnemySameHorirontal();
+        List<List<RoomNodeObject>> listHorizontal = GetListEnemySameHorizontal();
         List<List<RoomNodeObject>> listVertical = GetListEnemySameVertical();
         if(listHorizontal.Count > 0 || listVertical.Count > 0)
         {
@@ -431,7 +431,7 @@ public class RoomController : MonoBehaviour
     /// Scans each inner row, columns 1 to 5, and groups consecutive tiles whose enemies have the
     /// same Type.
     /// </summary>
-    public List<List<RoomNodeObject>> GetListEnemySameHorirontal()
+    public List<List<RoomNodeObject>> GetListEnemySameHorizontal()
     {
         float NUM_MIN_SAMPLE_LINE = 3;
         List<List<RoomNodeObject>> listResult = new List<List<RoomNodeObject>>();
@@ -446,7 +446,6 @@ public class RoomController : MonoBehaviour
 
             for (int j = 2; j < ROOM_WIDTH-1; j++)
             {
-                RoomNodeObject node1 = ListNode[start+j];
                 if (CheckNeightborNodeSameValue(ListNode[start+j-1],ListNode[start+j]))
                 {
                     list.Add(ListNode[start + j]);
@@ -506,7 +505,6 @@ public class RoomController : MonoBehaviour
 
             for (int j = 2; j < ROOM_HEIGHT-1; j++)
             {
-                RoomNodeObject node1 = ListNode[i+j*ROOM_WIDTH];
                 if (CheckNeightborNodeSameValue(ListNode[i + (j-1) * ROOM_WIDTH], ListNode[i+j*ROOM_WIDTH]))
                 {
                     list.Add(ListNode[i + j * ROOM_WIDTH]);
@@ -695,17 +693,17 @@ public class RoomController : MonoBehaviour
     }
     public RoomNodeObject InsertFreeAroundNodeToList(int current, ref List<RoomNodeObject> listNode)
     {
-        List<RoomNodeObject> listNeightbor = GetNeighborNode(listNode[current].RoomNodeData.NodeID);
-        for (int i = 0; i < listNeightbor.Count; i++)
+        List<RoomNodeObject> neighbors = GetNeighborNode(listNode[current].RoomNodeData.NodeID);
+        for (int i = 0; i < neighbors.Count; i++)
         {
             // The Contains check stops a tile from being queued twice, so the search ends.
-            if (!listNode.Contains(listNeightbor[i]))
+            if (!listNode.Contains(neighbors[i]))
             {
-                listNode.Add(listNeightbor[i]);
+                listNode.Add(neighbors[i]);
             }
-            if (listNeightbor[i].RoomNodeData.CheckFreeNode())
+            if (neighbors[i].RoomNodeData.CheckFreeNode())
             { 
-                return listNeightbor[i];
+                return neighbors[i];
             }
         }
         return null;
