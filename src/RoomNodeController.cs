@@ -95,7 +95,6 @@ public class RoomNodeController : MonoBehaviour {
 	/// </summary>
 	public int GetMatrixValue(int startNode,int endNode,bool isFreeEndNode=false,bool canThroughNeedle=true)
 	{
-		RoomNodeObject startObj=Room.ListNode[startNode];
 		RoomNodeObject endObj=Room.ListNode[endNode];
 		if(isFreeEndNode){
 			if(CheckNeighborNode(startNode,endNode))
@@ -277,10 +276,10 @@ public class RoomNodeController : MonoBehaviour {
 		{
 			PathInfo path=new PathInfo();
 			path.Distance=Room.LinePathInfo.Count;
-			int drapPathMax=Singleton<DungeonGameManager>.Instance.Player.Data.GetMaxDragPath();
+			int dragPathMax=Singleton<DungeonGameManager>.Instance.Player.Data.GetMaxDragPath();
 			int pathCount=Room.LinePathInfo.Count;
-			if(pathCount>(drapPathMax+1)){
-				pathCount=drapPathMax+1;
+			if(pathCount>(dragPathMax+1)){
+				pathCount=dragPathMax+1;
 			}
 			for (int i = 1; i < pathCount; ++i) {
 				path.PathList.Add(Room.LinePathInfo[i].RoomNodeData.NodeID);

@@ -133,16 +133,16 @@ public class RoomNodeObject : MonoBehaviour
     /// </summary>
     public void EnableLineEffect(int nodeID)
     {
-        int value = RoomNodeData.NodeID - nodeID;
-        if (value == 1)
+        int difference = RoomNodeData.NodeID - nodeID;
+        if (difference == 1)
         {
             Line4.gameObject.SetActive(true);
         }
-        else if (value == -1)
+        else if (difference == -1)
         {
             Line3.gameObject.SetActive(true);
         }
-        else if (value > 1)
+        else if (difference > 1)
         {
             // Any difference above 1 lands here, not only 7.
             Line2.gameObject.SetActive(true);
