@@ -29,20 +29,20 @@ public class ObstacleController : MonoBehaviour
     }
     public void GetObstacleOfPos()
     {
-        RoomData rData = Singleton<DungeonGameManager>.Instance.FloorData.Rooms[DungeonGameManager.CurrentRoom];
+        RoomData roomData = Singleton<DungeonGameManager>.Instance.FloorData.Rooms[DungeonGameManager.CurrentRoom];
         List<RoomNodeObject> ListNodeAcceptObstacle = new List<RoomNodeObject>();
         // No saved positions means this is the first visit to the room. Positions are chosen at
         // random and stored, so later visits rebuild the same layout from the else branch.
-        if (rData.ObstacleNodeID.Count <= 0)
+        if (roomData.ObstacleNodeID.Count <= 0)
         {
             // Fixed candidate node indices into room.ListNode. A node is used only if nothing
             // occupies it yet.
-            int[] aviableNodeID = { 9, 16, 18, 19, 29, 30, 32, 39 };
-            for (int i = 0; i < aviableNodeID.Length; i++)
+            int[] candidateNodeIDs = { 9, 16, 18, 19, 29, 30, 32, 39 };
+            for (int i = 0; i < candidateNodeIDs.Length; i++)
             {
-                if (CheckNodeAvaiableForObstacle(room.ListNode[aviableNodeID[i]]))
+                if (CheckNodeAvaiableForObstacle(room.ListNode[candidateNodeIDs[i]]))
                 {
-                    ListNodeAcceptObstacle.Add(room.ListNode[aviableNodeID[i]]);
+                    ListNodeAcceptObstacle.Add(room.ListNode[candidateNodeIDs[i]]);
                 }
             }
             // Each chosen node is removed from the candidates, so two obstacles never share a
@@ -52,10 +52,10 @@ public class ObstacleController : MonoBehaviour
             {
                 if (ListNodeAcceptObstacle.Count > 0)
                 {
-                    int nodeID = UnityEngine.Random.Range(0, ListNodeAcceptObstacle.Count);
-                    CreateObstacleWithNode(ObstacleDataList[i], ListNodeAcceptObstacle[nodeID]);
-                    rData.ObstacleNodeID.Add(ListNodeAcceptObstacle[nodeID].RoomNodeData.NodeID);
-                    ListNodeAcceptObstacle.RemoveAt(nodeID);
+                    int index = UnityEngine.Random.Range(0, ListNodeAcceptObstacle.Count);
+                    CreateObstacleWithNode(ObstacleDataList[i], ListNodeAcceptObstacle[index]);
+                    roomData.ObstacleNodeID.Add(ListNodeAcceptObstacle[index].RoomNodeData.NodeID);
+                    ListNodeAcceptObstacle.RemoveAt(index);
                 }
             }
         }
@@ -63,10 +63,10 @@ public class ObstacleController : MonoBehaviour
         {
             // Rebuilds from saved IDs by index. Obstacles past the saved IDs were not placed on the
             // first visit and stay out.
-            for (int i = 0; i < ObstacleDataList.Count && i < rData.ObstacleNodeID.Count; i++)
+            for (int i = 0; i < ObstacleDataList.Count && i < roomData.ObstacleNodeID.Count; i++)
             {
                 int nodeID = UnityEngine.Random.Range(0, ListNodeAcceptObstacle.Count);
-                RoomNodeObject nodeObj = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(rData.ObstacleNodeID[i]);
+                RoomNodeObject nodeObj = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(roomData.ObstacleNodeID[i]);
                 CreateObstacleWithNode(ObstacleDataList[i], nodeObj);
             }
         }

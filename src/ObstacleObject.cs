@@ -28,8 +28,8 @@ public class ObstacleObject : CharacterBase
 
         // Picks one sprite per block of nine floors: floors 1–9 give index 0 and floors 10–18 give
         // index 1. ObstalceSprite must have an entry for every block that is reached.
-        int floorID = (DungeonGameManager.FloorNumber - 1) / 9;
-        BG.sprite = Singleton<DungeonGameManager>.Instance.ObstalceSprite[floorID];
+        int indexFloor = (DungeonGameManager.FloorNumber - 1) / 9;
+        BG.sprite = Singleton<DungeonGameManager>.Instance.ObstalceSprite[indexFloor];
     }
     #endregion
 
