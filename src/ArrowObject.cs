@@ -49,7 +49,7 @@ public class ArrowObject : CharacterBase
     /// <summary>
     /// Only Bottom uses a lower limit of -660. Every other direction stops at -600.
     /// </summary>
-    public void CaculartorMinYByDirect()
+    public void CalculateMinYByDirect()
     {
         switch (Direct)
         {

@@ -164,7 +164,7 @@ public class FloorData
         return list;
     }
 
-    public void CaculatorEnemyInforByFloor(EnemyData data)
+    public void CalculateEnemyInfoByFloor(EnemyData data)
     {
     }
 
@@ -622,12 +622,12 @@ public class FloorData
     public DoorData GetDoorWithBottomRoom(int room_id)
     {
         // Row index, where row 0 has nothing below. For example, room 9 checks room 5.
-        var bottomIndex = room_id / 4;
-        if (bottomIndex == 0)
+        var row = room_id / 4;
+        if (row == 0)
         {
             return null;
         }
-        var roomId = (bottomIndex - 1) * 4 + room_id % 4;
+        var roomId = (row - 1) * 4 + room_id % 4;
         var bottomRoom = GetRoomByRoomID(roomId);
         for(var i = 0; i < bottomRoom.DoorList.Count; i++)
         {
@@ -644,12 +644,12 @@ public class FloorData
     {
         // Column index, where column 0 has no neighbour on its Right. For example, room 6 checks
         // room 5.
-        var diviRight = room_id % 4;
-        if (diviRight == 0)
+        var column = room_id % 4;
+        if (column == 0)
         {
             return null;
         }
-        var roomId = (room_id / 4) * 4 + diviRight - 1;
+        var roomId = (room_id / 4) * 4 + column - 1;
         var rightRoom = GetRoomByRoomID(roomId);
         for (var i = 0; i < rightRoom.DoorList.Count; i++)
         {
@@ -918,14 +918,14 @@ public class FloorData
     /// </summary>
     public void SetRemainEnemy()
     {
-        var user = UserData.RemainEnemyInFloor;
-        if (user == -1)
+        var remaining = UserData.RemainEnemyInFloor;
+        if (remaining == -1)
         {
             EnemyNumber = 0;
         }
-        else if (user > 0)
+        else if (remaining > 0)
         {
-            EnemyNumber = user;
+            EnemyNumber = remaining;
         }
         UserData.RemainEnemyInFloor = EnemyNumber == 0 ? -1 : EnemyNumber;
     }
@@ -935,39 +935,39 @@ public class FloorData
     /// </summary>
     public int GetRemainTreasure()
     {
-        var user = UserData.RemainTreasureBox;
-        if (user == 0)
+        var remaining = UserData.RemainTreasureBox;
+        if (remaining == 0)
         {
-            user = UnityEngine.Random.Range(3, 6);
+            remaining = UnityEngine.Random.Range(3, 6);
 
         }
-        else if (user <= -1)
+        else if (remaining <= -1)
         {
-            user = 0;
+            remaining = 0;
         }
-        UserData.RemainTreasureBox = user == 0 ? -1 : user;
-        return user;
+        UserData.RemainTreasureBox = remaining == 0 ? -1 : remaining;
+        return remaining;
     }
     public void ReduceEnemyNumber(int remove = -1)
     {
-        var user = UserData.RemainEnemyInFloor;
-        user += remove;
+        var remaining = UserData.RemainEnemyInFloor;
+        remaining += remove;
         // A count that reaches 0 is stored as -1, so that a cleared floor is not mistaken for an
         // unset one.
-        if (user == 0)
+        if (remaining == 0)
         {
-            user = -1;
+            remaining = -1;
         }
-        UserData.RemainEnemyInFloor = user;
+        UserData.RemainEnemyInFloor = remaining;
     }
     public void ReduceTreasureBoxNumber(int remove = -1)
     {
-        var user = UserData.RemainTreasureBox;
-        user += remove;
-        if (user == 0)
+        var remaining = UserData.RemainTreasureBox;
+        remaining += remove;
+        if (remaining == 0)
         {
-            user = -1;
+            remaining = -1;
         }
-        UserData.RemainTreasureBox = user;
+        UserData.RemainTreasureBox = remaining;
     }
 }

@@ -217,7 +217,7 @@ public class RoomData
     public bool CheckFullObstacleInRoom()
     {
         // The room counts as full only above 5 obstacles, so the sixth can still be added.
-        if (ListObstalce.Count > 5)
+        if (ListObstalce.Count > FloorData.MAX_OBSTACLE_IN_ROOM)
             return true;
         return false;
     }
@@ -372,11 +372,11 @@ public class RoomData
     {
         //coc cua
         //truoc
-        var prefDoor = new DoorData(DoorPos.Left);
+        var leftDoor = new DoorData(DoorPos.Left);
         var topDoor = new DoorData(DoorPos.Top);
         // Replaces any existing doors, then the bottom previous-floor door is appended after the
         // two plain doors.
-        DoorList = new List<DoorData>() { prefDoor , topDoor };
+        DoorList = new List<DoorData>() { leftDoor , topDoor };
         AddPreviousFloorDoor(DoorPos.Bottom);
     }
 
