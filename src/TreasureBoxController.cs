@@ -78,7 +78,7 @@ public class TreasureBoxController : MonoBehaviour
         }
         else
         {
-            int dieRubyIndex = -1;
+            int displacedBoxIndex = -1;
             for (int i = 0; i < ListData.Count; i++)
             {
 
@@ -88,19 +88,19 @@ public class TreasureBoxController : MonoBehaviour
                     // to a random free cell below.
                     if (room.Data.TreasureNodeID[i] != currentNode)
                     {
-                        RoomNodeObject tNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(room.Data.TreasureNodeID[i]);
-                        TreasureBoxObject obj = CreateTreasureBox(ListData[i], tNode);
+                        RoomNodeObject savedNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(room.Data.TreasureNodeID[i]);
+                        TreasureBoxObject obj = CreateTreasureBox(ListData[i], savedNode);
                         ListTreasureBox.Add(obj);
                     }
                     else
                     {
                         // Holds the last such box, whatever its type.
-                        dieRubyIndex = i;
+                        displacedBoxIndex = i;
                     }
                 }
             }
 
-            if (dieRubyIndex != -1)
+            if (displacedBoxIndex != -1)
             {
                 List<RoomNodeObject> listChoice = new List<RoomNodeObject>();
                 for (int i = 0; i < room.ListNode.Count; i++)
@@ -115,7 +115,7 @@ public class TreasureBoxController : MonoBehaviour
                     int index = Random.Range(0, listChoice.Count);
                     // The new cell is used for this visit only and not written back to
                     // TreasureNodeID.
-                    TreasureBoxObject obj = CreateTreasureBox(ListData[dieRubyIndex], listChoice[index]);
+                    TreasureBoxObject obj = CreateTreasureBox(ListData[displacedBoxIndex], listChoice[index]);
                     ListTreasureBox.Add(obj);
                 }
             }
@@ -147,8 +147,8 @@ public class TreasureBoxController : MonoBehaviour
                 {
                     continue;
                 }
-                RoomNodeObject tNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(room.Data.TreasureNodeID[i]);
-                TreasureBoxObject obj = CreateTreasureBox(ListData[i], tNode);
+                RoomNodeObject savedNode = Singleton<DungeonGameManager>.Instance.Room.GetNodeByNodeID(room.Data.TreasureNodeID[i]);
+                TreasureBoxObject obj = CreateTreasureBox(ListData[i], savedNode);
                 ListTreasureBox.Add(obj);
             }
         }

@@ -191,7 +191,7 @@ public class TreasureBoxObject : CharacterBase
 
 	public void TweetResponse(bool isSuccess)
 	{
-		Debug.LogError((object)("TweetResponse:" + isSuccess));
+		Debug.LogError("TweetResponse:" + isSuccess);
 		if (isSuccess)
 		{
 			// The box opens only after a successful tweet; on failure the error popup ends the
@@ -217,7 +217,7 @@ public class TreasureBoxObject : CharacterBase
 		this.Data.IsOpen = true;
 		// Rebind resets the animator before Play, so a box opened before starts from frame 0.
 		this.TreasureBoxAnimator.Rebind();
-		Debug.LogError((object)animationName);
+		Debug.LogError(animationName);
 		this.TreasureBoxAnimator.Play(animationName, 0, 0f);
 		this.TreasureBoxAnimator.enabled = true;
 	}
@@ -271,7 +271,7 @@ public class TreasureBoxObject : CharacterBase
 		{
 			this.BoxImage.sprite = Singleton<ResourcesManager>.Instance.TreasureBoxOpenSprite;
 		}
-		Debug.LogError((object)this.BoxImage.sprite.name);
+		Debug.LogError(this.BoxImage.sprite.name);
 		this.TreasureImage.gameObject.SetActive(true);
 		if (isShow)
 		{
@@ -475,7 +475,7 @@ public class TreasureBoxObject : CharacterBase
 	{
 		this.isMove = true;
 		Vector3 endPos = nextNode.RoomNodeData.GetNodePos();
-		Debug.LogError((object)(nextNode.RoomNodeData.NodeID + "|" + this.CurrentNode.RoomNodeData.NodeID));
+		Debug.LogError(nextNode.RoomNodeData.NodeID + "|" + this.CurrentNode.RoomNodeData.NodeID);
 		LeanTween.moveLocal(base.gameObject, endPos, this.changeNodeTime);
 		// Floor data must hear of the move while CurrentNode is still the old node, since its ID
 		// is read here.
@@ -534,7 +534,7 @@ public class TreasureBoxObject : CharacterBase
 			Singleton<AdfurikunAdsManager>.Instance.ResetAdsCallback();
 			this.Data.IsOpen = true;
 			this.TreasureBoxAnimator.enabled = false;
-			this.SetObstacleSprite();
+			this.SetOpenedAdsSprite();
 			PlayerData data = Singleton<DungeonGameManager>.Instance.Player.Data;
 			data.AddAdsItemEffect(this.Data.Ads);
 			if (this.Data.Ads == AdsType.AdsDefend)
@@ -561,7 +561,7 @@ public class TreasureBoxObject : CharacterBase
 		Singleton<PopupController>.Instance.CloseTwoButtonPopup();
 	}
 
-	public void SetObstacleSprite()
+	public void SetOpenedAdsSprite()
 	{
 		this.BoxImage.sprite = Singleton<ResourcesManager>.Instance.AdsSprite[1];
 	}

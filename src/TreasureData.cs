@@ -111,18 +111,18 @@ public class TreasureData
     {
         // Weights per AdsType value, summing to 100. The weight of 0 means value 2 is never
         // returned.
-        int[] randomArr = new int[] { 50, 10, 0, 8, 8, 8, 8, 8 };
+        int[] weights = new int[] { 50, 10, 0, 8, 8, 8, 8, 8 };
         // Range with int arguments excludes the upper bound, so number is 0 to 99.
         int number = UnityEngine.Random.Range(0, 100);
         int count = 0;
-        int sum = randomArr[0];
+        int sum = weights[0];
 
         // Uses a strict comparison, so number 0 to 50 (51 values) gives 0, 51 to 60 gives 1, 61 to
         // 68 gives 3, and 93 to 99 gives 7.
         while (number > sum)
         {
             count++;
-            sum += randomArr[count];
+            sum += weights[count];
         }
         return (AdsType)count;
     }
