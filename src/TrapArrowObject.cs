@@ -49,34 +49,34 @@ public class TrapArrowObject : TrapBase
     /// </summary>
     public void RotateByNodeID()
     {
-        float value = 20f;
+        float inset = 20f;
         //top
         if (NodeID / 7 == 0)
         {
             Direct = TrapDirect.Top;
             gameObject.transform.localEulerAngles = Vector3.zero;
             // Shifts the trap 20 units inward from its cell position.
-            gameObject.transform.localPosition -= new Vector3(0, value, 0);
+            gameObject.transform.localPosition -= new Vector3(0, inset, 0);
         }
             //bottom
         else if (NodeID / 7 == 6)
         {
             Direct = TrapDirect.Bottom;
             gameObject.transform.localEulerAngles = new Vector3(0, 0, 180);
-            gameObject.transform.localPosition += new Vector3(0, value, 0);
+            gameObject.transform.localPosition += new Vector3(0, inset, 0);
         }
             //right
         else if (NodeID % 7 == 0)
         {
             Direct = TrapDirect.Right;
             gameObject.transform.localEulerAngles = new Vector3(0, 0, 90);
-            gameObject.transform.localPosition += new Vector3(value, 0, 0);
+            gameObject.transform.localPosition += new Vector3(inset, 0, 0);
         }
         else if (NodeID % 7 == 6)
         {
             Direct = TrapDirect.Left;
             gameObject.transform.localEulerAngles = new Vector3(0, 0, -90);
-            gameObject.transform.localPosition -= new Vector3(value, 0, 0);
+            gameObject.transform.localPosition -= new Vector3(inset, 0, 0);
         }
     }
 
@@ -85,11 +85,11 @@ public class TrapArrowObject : TrapBase
         Singleton<SoundManager>.Instance.PlaySE(SoundName.TRAP_ARROW);
         // IsCreate stays true for 0.5 s after each shot.
         IsCreate = true;
-        GameObject obj2 = Singleton<ResourcesManager>.Instance.ArrowObjectPrefab.Spawn(gameObject.transform);
-        obj2.transform.localScale = Vector3.one;
+        GameObject arrow = Singleton<ResourcesManager>.Instance.ArrowObjectPrefab.Spawn(gameObject.transform);
+        arrow.transform.localScale = Vector3.one;
         // The arrow is parented to the trap, so its downward flight follows the trap's rotation.
-        obj2.transform.localPosition = new Vector3(0, -10, 0);
-        obj2.GetComponent<ArrowObject>().InitArrow(Direct);
+        arrow.transform.localPosition = new Vector3(0, -10, 0);
+        arrow.GetComponent<ArrowObject>().InitArrow(Direct);
         StartCoroutine(EnableCreateArrow(0.5f));
     }
 

@@ -51,7 +51,7 @@ public class TrapFireObject : TrapBase
 
     public void RotateByNodeID()
     {
-        float value = 20f;
+        float inset = 20f;
         //top
         if (NodeID / 7 == 0)
         {
@@ -60,7 +60,7 @@ public class TrapFireObject : TrapBase
             // From the top row it covers the three cells below. For example, id 3 covers 10, 17
             // and 24.
             EffectNode = new List<int>() { NodeID + 7, NodeID + 14, NodeID + 21 };
-            gameObject.transform.localPosition -= new Vector3(0, value, 0);
+            gameObject.transform.localPosition -= new Vector3(0, inset, 0);
         }
             //bottom
         else if (NodeID / 7 == 6)
@@ -68,7 +68,7 @@ public class TrapFireObject : TrapBase
             Direct = TrapDirect.Bottom;
             gameObject.transform.localEulerAngles = new Vector3(0, 0, 180);
             EffectNode = new List<int>() { NodeID - 7, NodeID - 14, NodeID - 21 };
-            gameObject.transform.localPosition += new Vector3(0, value, 0);
+            gameObject.transform.localPosition += new Vector3(0, inset, 0);
 
         }
             //right
@@ -79,14 +79,14 @@ public class TrapFireObject : TrapBase
             // From the left column it covers the next three cells in the row. For example, id 14
             // covers 15, 16 and 17.
             EffectNode = new List<int>() { NodeID + 1, NodeID + 2, NodeID + 3 };
-            gameObject.transform.localPosition += new Vector3(value, 0, 0);
+            gameObject.transform.localPosition += new Vector3(inset, 0, 0);
         }
         else if (NodeID % 7 == 6)
         {
             Direct = TrapDirect.Left;
             gameObject.transform.localEulerAngles = new Vector3(0, 0, -90);
             EffectNode = new List<int>() { NodeID - 1, NodeID - 2, NodeID - 3 };
-            gameObject.transform.localPosition -= new Vector3(value, 0, 0);
+            gameObject.transform.localPosition -= new Vector3(inset, 0, 0);
         }
 
     }
