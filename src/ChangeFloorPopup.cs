@@ -17,14 +17,14 @@ public class ChangeFloorPopup : MonoBehaviour
     public Image EndFloorImg;
     public Text Message;
 
-    private int countDownText = 0;
+    private int messageIndex = 0;
 
     /// <summary>
     /// State is reset on every open because the popup object is reused.
     /// </summary>
     public void InitChangeFloor(int startFloor, int targetFloor)
     {
-        countDownText = 0;
+        messageIndex = 0;
         isCanMove = false;
         gameObject.SetActive(true);
         StartFloor.text = startFloor.ToString("00");
@@ -44,12 +44,12 @@ public class ChangeFloorPopup : MonoBehaviour
     public IEnumerator ChangeText(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        if (countDownText >= MessageData.ChangeFloorMessage.Length)
+        if (messageIndex >= MessageData.ChangeFloorMessage.Length)
         {
-            countDownText = 0;
+            messageIndex = 0;
         }
-        Message.text = MessageData.ChangeFloorMessage[countDownText];
-        countDownText++;
+        Message.text = MessageData.ChangeFloorMessage[messageIndex];
+        messageIndex++;
         StartCoroutine(ChangeText(1.0f));
     }
 
