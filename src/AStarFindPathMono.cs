@@ -370,12 +370,12 @@ public class AStarFindPath
                     // through the current node is strictly cheaper.
                     if (open.Contains(neighbour))
                     {
-                        int mprs = currentNode.getG();
-                        mprs += GetG(i, j, currentNode);
+                        int costThroughCurrent = currentNode.getG();
+                        costThroughCurrent += GetG(i, j, currentNode);
 
-                        if (mprs < neighbour.getG())
+                        if (costThroughCurrent < neighbour.getG())
                         {
-                            neighbour.setG(mprs);
+                            neighbour.setG(costThroughCurrent);
 
                             neighbour.setParent(currentNode);
                         }
@@ -407,11 +407,11 @@ public class AStarFindPath
 
         } while (true);
 
-        int Path = 1;
+        int pathLength = 1;
         Debug.LogError("Path");
         pathInfo = new PathInfo();
         // Walks back from the target through its parents. The target and start are not added, so
-        // PathList holds only the intermediate cells, nearest-to-target first. Path ends up as
+        // PathList holds only the intermediate cells, nearest-to-target first. pathLength ends up as
         // that count plus one.
         while (true)
         {
@@ -424,13 +424,13 @@ public class AStarFindPath
             }
             currentNode.setPath();
             currentNode.getG();
-            Path++;
+            pathLength++;
             pathInfo.PathList.Add(currentNode.GetNodeID());
         }
         pathInfo.Distance = target.getG();
         pathInfo.StartNode = start.GetNodeID();
         pathInfo.EndNode = target.GetNodeID();
-        Debug.Log("\n\n  - Tổng số nút đã duyệt: " + (open.Count + closed.Count) + "\n\n  - Chi phí đường đi: " + target.getG() + "\n\n  - Số nút để tới đích: " + Path);
+        Debug.Log("\n\n  - Tổng số nút đã duyệt: " + (open.Count + closed.Count) + "\n\n  - Chi phí đường đi: " + target.getG() + "\n\n  - Số nút để tới đích: " + pathLength);
 
         foreach (AStarNode n in open)
         {

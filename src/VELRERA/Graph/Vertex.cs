@@ -55,9 +55,9 @@ namespace VELRERA.Graph
         /// <summary>
         /// Sets the weight.
         /// </summary>
-        public void set_weight(double status)
+        public void set_weight(double weight)
         {
-            _weight = status;
+            _weight = weight;
         }
 
 
