@@ -20,7 +20,7 @@ public class NodeData{
             return true;
         }
         // This check ignores Type, so a lone mana trap makes the node free whatever its node type.
-        if(CheckExitManTrap()){
+        if(CheckExitManaTrap()){
             return true;
         }
         return false;
@@ -37,7 +37,7 @@ public class NodeData{
 			//キャラクターがいない、
 			if (CharacterData.Count == 0||
 			    //又はキャラクターがいても床トゲのトラップの上もしくはマナのトラップの上にしかいないなら入ってこられる
-			    CheckExitNeedleTrap() || CheckExitManTrap()
+			    CheckExitNeedleTrap() || CheckExitManaTrap()
 			   )
 			{
 				return true;
@@ -46,7 +46,7 @@ public class NodeData{
 		return false;
 	}
 
-    public bool CheckExitManTrap(){
+    public bool CheckExitManaTrap(){
         CharacterBase trap = GetCharacterByType(DungeonCharacterType.Trap);
         // The trap must be the sole occupant; a trap with any character on top makes this false.
         if(CharacterData.Count == 1 && trap != null &&

@@ -321,7 +321,7 @@ public class PlayerData
         if (x2Rare == 0) x2Rare = 1;
 
         //ねずみ系
-        if (node != null && node.RoomNodeData.CheckExitManTrap())
+        if (node != null && node.RoomNodeData.CheckExitManaTrap())
         {
             //2倍レア度
             x2Rare *= 2;
